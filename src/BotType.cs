@@ -1,0 +1,87 @@
+public enum BotType
+{
+    /// <summary>
+    /// None is 0, and the trainer, bot and early-match members continue with implicit values in
+    /// declaration order, so inserting into those groups shifts every later one. The adventure bots
+    /// start at an explicit 1000, which keeps them clear of that implicit range as long as it stays
+    /// below 1000. EarlyMatch6Bot currently takes a value far under that limit.
+    /// </summary>
+    None,
+
+    // Trainers
+    CardPlacementTrainer,
+    ElixirTrainer,        
+    SpyCatTrainer,
+    StealthCounterTrainer,
+    RandomConstantDeployTrainer,
+    RandomDeployTrainer,
+    RandomDeployDDTrainer,
+    InitialStrategyTrainer,
+    StealthStrategyTrainer,
+    LastStrategyTrainer,
+    SingleLevelTrainer,
+
+    // Bots
+    CounterDDBot,
+    RandomDeploy1aBot,
+    RandomDeploy1bBot,
+    RandomDeploy1cBot,
+    RandomDeploy1dBot,
+    RandomDeploy1eBot,
+    RandomDeploy1fBot,
+    RandomDeploy1gBot,      
+    RandomDeploy2aBot,
+    RandomDeploy2bBot,
+    RandomDeploy2cBot,
+    RandomDeploy2dBot,    
+    RandomDeploy3aBot,    
+    TankPush1aBot,
+    TankPush1bBot,
+    TankPush2aBot,
+    TankPush2bBot,
+    TankPush2cBot,
+    TankPush2dBot,
+    TankPush3aBot,
+    TankPush3bBot,
+    TankPush3cBot,
+    TankPush3dBot,
+    TankPush4aBot,
+    TankPush4bBot,
+    TankPush4cBot,
+    StealthSpeed2aBot,
+    StealthSpeed2bBot,
+    StealthSpeed3aBot,
+    StealthSpeed3bBot,
+    StealthSpeed3cBot,
+    StealthSpeed3dBot,
+    StealthSpeed4aBot,
+
+    // Early matches
+    EarlyMatch1Bot,
+    EarlyMatch2Bot,
+    EarlyMatch3Bot,
+    EarlyMatch4Bot,
+    EarlyMatch5Bot,
+    EarlyMatch6Bot,
+
+    OvercomeMasterOfRange1 = 1000,
+    OvercomeMasterOfRange2 = 1001,
+    OvercomeMasterOfRange3 = 1002,
+    OvercomeMasterOfRange4 = 1003,
+    OvercomeMasterOfRange5 = 1004,
+    MasterOfShadow1 = 1005,
+    MasterOfShadow2 = 1006,
+    MasterOfShadow3 = 1007,
+    MasterOfShadow4 = 1008,
+    MasterOfShadow5 = 1009,
+    WeightyWarlords1 = 1010,
+    WeightyWarlords2 = 1011,
+    WeightyWarlords3 = 1012,
+    WeightyWarlords4 = 1013,
+    WeightyWarlords5 = 1014,
+    MasterCasters1 = 1015,
+    MasterCasters2 = 1016,
+    MasterCasters3 = 1017,
+    MasterCasters4 = 1018,
+    MasterCasters5 = 1019,
+}

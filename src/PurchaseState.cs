@@ -1,0 +1,10 @@
+public enum PurchaseState
+{
+    /// <summary>
+    /// NONE is 0, meaning no purchase is in progress.
+    /// </summary>
+    NONE,
+    PENDING,
+    SUCCESS,
+    FAILURE
+}

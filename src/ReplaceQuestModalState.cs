@@ -1,0 +1,8 @@
+public enum ReplaceQuestModalState
+{
+    /// <summary>
+    /// YES is 0, the default state of the modal.
+    /// </summary>
+    YES,
+    PROCESS
+}

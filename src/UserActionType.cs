@@ -1,0 +1,10 @@
+public enum UserActionType {
+    /// <summary>
+    /// None is 0, meaning no user action.
+    /// </summary>
+    None,
+    CloseTrainingPopUp,
+    CloseOppStealthTrainingPopUp,
+    ClosePlayerStealthTrainingPopUp,
+    CloseFreePlayTrainingPopUp
+}
