@@ -38,10 +38,10 @@ public class AlertMenuController : MonoBehaviour {
         string msg,
         string[] buttonLabels,
         Action[] _onbuttonClicks,
-        bool _shouldHideOnBtnClick) {
+        bool closeOnButton) {
         titleLabel.text = title;
         msgLabel.text = msg;
-        this.shouldHideOnBtnClick = _shouldHideOnBtnClick;
+        this.shouldHideOnBtnClick = closeOnButton;
         this.onButtonClicks = _onbuttonClicks;
         // Only 0, 1 or 2 labels are laid out. With a single label, button 0 is centred
         // horizontally. Three or more only log, and the buttons keep their previous text.

@@ -6,4 +6,5 @@ public enum BuildMode
     Server = 0,
     Client = 1,
     Host = 2,
+    GOD_MODE = 3,
 }

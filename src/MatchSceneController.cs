@@ -252,7 +252,7 @@ public class MatchSceneController : MonoBehaviour {
                 }
 
                 networkManager.StartClient();
-            } else if (GameConstants.BUILD_MODE == BuildMode.Multiplayer) {
+            } else if (GameConstants.BUILD_MODE == BuildMode.Server) {
                 // A dedicated server only takes its address and port from the PlayFab settings
                 // when run under PlayFab; otherwise it keeps the network manager's own values.
                 if (PlayFabServerSettings.Instance.isPlayFabRun) {
@@ -324,7 +324,7 @@ public class MatchSceneController : MonoBehaviour {
         // assign playerData to ship with default deck
         int defaultDeckIndex = playerData.availableDecks.defaultDeck;
         // The deck index comes from player data and is used without a range check.
-        CardData[] deckCardDatas = playerData.availableDecks.decks[defaultDeckIndex].cardDatas;
+        DeckCardData[] deckCardDatas = playerData.availableDecks.decks[defaultDeckIndex].cardDatas;
         ship.Initialize(playerData, deckCardDatas, playerController.id, playerController);
 
         uiController.UpdatePlayerName(shipID, ship.playerData.displayName, ship.playerData.playerLevel);
@@ -702,7 +702,7 @@ public class MatchSceneController : MonoBehaviour {
         }
 
         // Make sure there is no client still connected to us. Otherwise it will just get zombied after Playfab shuts down the server.
-        if (GameConstants.BUILD_MODE == BuildMode.Multiplayer && playerControllers.Count > 0) {
+        if (GameConstants.BUILD_MODE == BuildMode.Server && playerControllers.Count > 0) {
             DisconnectAllClients();
         }
 

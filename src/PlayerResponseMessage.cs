@@ -71,7 +71,7 @@ public class PlayerResponseMessage : MessageBase
 				// Victory chests store only a start time, so the end is the start plus the opening
 				// delay for their type. An empty slot, or one that has not started (start time 0
 				// or less), gets -1 to mark it as not counting down.
-				if(_playerData.chests.victoryChests[j].chestType != ChestType.VOID && _playerData.chests.victoryChests[j].unlockStartTime > 0)
+				if(_playerData.chests.victoryChests[j].chestType != ChestType.None && _playerData.chests.victoryChests[j].unlockStartTime > 0)
 				{
 					int openingDelay = ChestCalculatorUtil.GetChestOpeningDelay(_playerData.chests.victoryChests[j].chestType, _playerData);
 

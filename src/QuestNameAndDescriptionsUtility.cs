@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using DeckLists;
-using Lords;
 
 /// <summary>
 /// Static lookup of the player-facing title and description for each QuestType. Entries are plain

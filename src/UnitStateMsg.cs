@@ -70,6 +70,7 @@ public partial class UnitStateMsg : MessageBase
 	public float stealthDelayTimer;
 	public float lifeTimer;
 	public float dieAfterFirstAttackTimer;
+	public Vector2 startPosition;
 	public int spawnOrder;
 
 	public override void Serialize(NetworkWriter writer)
