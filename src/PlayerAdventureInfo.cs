@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public struct PlayerAdventureInfo
+{
+    public PlayerAdventureData[] adventures;
+    public int wonAdventurescount;
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public struct PlayerPromotionInfo
+{
+    public PromotionEntry[] promotions;
+}

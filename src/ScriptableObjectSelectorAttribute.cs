@@ -1,0 +1,15 @@
+using System;
+
+/// <summary>
+/// Marks a field that the editor fills with an asset of the given ScriptableObject type.
+/// </summary>
+[AttributeUsage(AttributeTargets.Field)]
+public class ScriptableObjectSelectorAttribute : Attribute
+{
+    public readonly Type type;
+
+    public ScriptableObjectSelectorAttribute(Type type)
+    {
+        this.type = type;
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for Google Play Games types that src/GooglePlayGames/IClientImpl.cs names (types only):
+// TokenClient, BasicApi.PlayerStats and Native.PInvoke.PlatformConfiguration.
+namespace GooglePlayGames
+{
+    public interface TokenClient
+    {
+    }
+}
+
+namespace GooglePlayGames.BasicApi
+{
+    public class PlayerStats
+    {
+    }
+}
+
+namespace GooglePlayGames.Native.PInvoke
+{
+    public class PlatformConfiguration
+    {
+    }
+}
