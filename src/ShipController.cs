@@ -46,13 +46,20 @@ public class ShipController : MonoBehaviour {
         foreach (DeckCardData deckCard in deck) {
             ShipCard card = new ShipCard();
             card.id = deckCard.id;
-            card.unitLevel = playerData.GetUnitLevelForUnitType(deckCard.unitType);
             card.cardData = new CardData();
             card.cardData.unitType = deckCard.unitType;
-            card.cardData.unitLevel = card.unitLevel;
-            card.unitData = DataLoader.LoadUnitData(deckCard.unitType, card.unitLevel, 1f);
             cards.Add(card);
             cardSortOrder.Add(deckCard.id);
+        }
+        LevelCards();
+    }
+
+    // The cards take the player's card levels.
+    void LevelCards() {
+        foreach (ShipCard card in cards) {
+            card.unitLevel = playerData.GetUnitLevelForUnitType(card.cardData.unitType);
+            card.cardData.unitLevel = card.unitLevel;
+            card.unitData = DataLoader.LoadUnitData(card.cardData.unitType, card.unitLevel, 1f);
         }
     }
 
@@ -61,6 +68,8 @@ public class ShipController : MonoBehaviour {
             return;
         }
         isMatchStarted = true;
+        // An internal player is levelled after it is seated: the levels it has now are played.
+        LevelCards();
         energyVal = START_ENERGY;
         lastMatchTime = MatchSceneController.instance.matchStateController.matchTime;
     }

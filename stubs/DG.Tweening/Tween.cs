@@ -1,4 +1,4 @@
-// Stand-in for DOTween (DG.Tweening): Tween/Tweener with loops (Yoyo), easing, OnComplete and Kill;
+// Stand-in for DOTween (DG.Tweening): Tween with loops (Yoyo), easing, OnComplete and Kill;
 // DOVirtual.Float/DelayedCall and Transform.DOScale. Tweens advance on the engine's frame loop
 // (Engine.Step); a tween on a destroyed target is killed quietly and one whose callback throws is
 // killed with the exception logged, as DOTween's safe mode does.
@@ -11,7 +11,8 @@ namespace DG.Tweening
     public delegate void TweenCallback();
     public delegate void TweenCallback<in T>(T value);
 
-    public enum Ease { Linear, OutQuad, InBack, OutBack }
+    // OutQuad is DOTween's default ease.
+    public enum Ease { OutQuad, InBack, OutBack }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -66,15 +67,12 @@ namespace DG.Tweening
             float s = overshoot;
             switch (ease)
             {
-                case Ease.Linear: return t;
                 case Ease.InBack: return t * t * ((s + 1) * t - s);
                 case Ease.OutBack: t -= 1; return t * t * ((s + 1) * t + s) + 1;
                 default: return -t * (t - 2);
             }
         }
     }
-
-    public class Tweener : Tween { }
 
     public static class TweenSettingsExtensions
     {
@@ -107,9 +105,9 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        public static Tweener Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
+        public static Tween Float(float from, float to, float duration, TweenCallback<float> onVirtualUpdate)
         {
-            return DOTween.Add(new Tweener { duration = duration, apply = k => onVirtualUpdate(from + (to - from) * k) });
+            return DOTween.Add(new Tween { duration = duration, apply = k => onVirtualUpdate(from + (to - from) * k) });
         }
 
         public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
@@ -120,11 +118,11 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOScale(this Transform target, float endValue, float duration)
+        public static Tween DOScale(this Transform target, float endValue, float duration)
         {
             Vector3 from = target.localScale;
             Vector3 to = new Vector3(endValue, endValue, endValue);
-            return DOTween.Add(new Tweener { duration = duration, target = target, apply = k => target.localScale = from + (to - from) * k });
+            return DOTween.Add(new Tween { duration = duration, target = target, apply = k => target.localScale = from + (to - from) * k });
         }
     }
 

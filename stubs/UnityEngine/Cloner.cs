@@ -16,7 +16,7 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
@@ -24,12 +24,8 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component c && !(c is Transform)) CopyFields(c, pair.Value, c.GetType(), map);
-            if (parent != null) copy.transform.SetParent(parent, false);
-            if (parent == null || parent.gameObject.inScene)
-            {
-                Enter(copy);
-                if (copy.activeInHierarchy) copy.Wake();
-            }
+            Enter(copy);
+            copy.Wake();
             return map[original];
         }
 
@@ -70,7 +66,7 @@ namespace UnityEngine
         static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map)
         {
             foreach (FieldInfo f in SerializedFields(type))
-                f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map, 0));
+                f.SetValue(to, Copy(f.GetValue(from), f.FieldType, map));
         }
 
         // The fields the engine serializes: public or [SerializeField], not static, readonly or
@@ -91,7 +87,7 @@ namespace UnityEngine
             return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsAbstract && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
         }
 
-        static object Copy(object value, Type type, Dictionary<Object, Object> map, int depth)
+        static object Copy(object value, Type type, Dictionary<Object, Object> map)
         {
             if (type.IsPrimitive || type.IsEnum) return value;
             if (typeof(Object).IsAssignableFrom(type))
@@ -99,20 +95,20 @@ namespace UnityEngine
                 Object o = (Object)value;
                 return o != null && map.TryGetValue(o, out Object inCopy) ? inCopy : value;
             }
-            if (value == null) return depth > 7 ? null : Empty(type);
+            if (value == null) return Empty(type);
             if (type == typeof(string)) return value;
             if (type.IsArray)
             {
                 Type element = type.GetElementType();
                 Array source = (Array)value;
                 Array result = Array.CreateInstance(element, source.Length);
-                for (int i = 0; i < source.Length; i++) result.SetValue(Copy(source.GetValue(i), element, map, depth + 1), i);
+                for (int i = 0; i < source.Length; i++) result.SetValue(Copy(source.GetValue(i), element, map), i);
                 return result;
             }
             if (type.IsGenericType)
             {
                 IList result = (IList)Activator.CreateInstance(type);
-                foreach (object item in (IList)value) result.Add(Copy(item, type.GetGenericArguments()[0], map, depth + 1));
+                foreach (object item in (IList)value) result.Add(Copy(item, type.GetGenericArguments()[0], map));
                 return result;
             }
             object copy = Activator.CreateInstance(type, true);
@@ -125,7 +121,6 @@ namespace UnityEngine
         {
             if (type == typeof(string)) return "";
             if (type.IsArray) return Array.CreateInstance(type.GetElementType(), 0);
-            if (typeof(Object).IsAssignableFrom(type)) return null;
             return Activator.CreateInstance(type, true);
         }
     }

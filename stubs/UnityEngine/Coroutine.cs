@@ -16,22 +16,10 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) { seconds = time; }
-    }
-
     public sealed class WaitUntil : YieldInstruction
     {
         internal readonly Func<bool> predicate;
         public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-    }
-
-    public sealed class WaitWhile : YieldInstruction
-    {
-        internal readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
     }
 
     public sealed class Coroutine : YieldInstruction
@@ -50,17 +38,13 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal bool Holds(IEnumerator routine) { return stack.Contains(routine); }
-
         bool Ready()
         {
             if (Time.frameCount <= yieldFrame) return false;
             switch (waitingOn)
             {
                 case WaitForSeconds _: return Engine.time >= resumeAt;
-                case WaitForSecondsRealtime _: return Engine.time >= resumeAt;
                 case WaitUntil w: return w.predicate();
-                case WaitWhile w: return !w.predicate();
                 case Coroutine c: return c.done;
                 default: return true;
             }
@@ -93,7 +77,6 @@ namespace UnityEngine
                 waitingOn = current;
                 yieldFrame = Time.frameCount;
                 if (current is WaitForSeconds s) resumeAt = Engine.time + s.seconds;
-                if (current is WaitForSecondsRealtime r) resumeAt = Engine.time + r.seconds;
                 return;
             }
         }

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool dontDestroyOnLoad;
         bool active = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool inScene)
@@ -70,8 +69,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
@@ -111,21 +109,13 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        // As the engine: the object called on is always searched; below it an inactive child (and
+        // its subtree) is skipped unless includeInactive.
         void Collect<T>(List<T> found, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy) return;
             foreach (Component c in components) if (c is T t) found.Add(t);
-            foreach (Transform child in transform.children) child.gameObject.Collect(found, includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null) return found;
-            }
-            return default(T);
+            foreach (Transform child in transform.children)
+                if (includeInactive || child.gameObject.activeSelf) child.gameObject.Collect(found, includeInactive);
         }
 
         internal void RemoveComponent(Component c)

@@ -27,17 +27,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this && co.Holds(routine)) co.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.coroutines)

@@ -20,12 +20,6 @@ namespace UnityEngine
 
             internal MainModule(ParticleSystem system) { this.system = system; }
 
-            public float duration
-            {
-                get { return system.m_Duration; }
-                set { system.m_Duration = value; }
-            }
-
             public float simulationSpeed
             {
                 get { return system.m_SimulationSpeed; }

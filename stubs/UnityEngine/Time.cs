@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Engine.inFixedUpdate ? fixedDeltaTime : Engine.deltaTime; } }
         public static float fixedTime { get { return (float)Engine.fixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float unscaledTime { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.time; } }
         public static int frameCount { get { return Engine.frameCount; } }
     }

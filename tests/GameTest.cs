@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a fresh engine, in an empty working directory of its own, with the game's
+/// build settings as the program ships them.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    static readonly string startDirectory;
+    protected readonly string workDirectory;
+
+    static GameTest()
+    {
+        startDirectory = Directory.GetCurrentDirectory();
+    }
+
+    protected GameTest()
+    {
+        Engine.Reset();
+        // The PlayFab settings are the process's own: each test reads the command line again.
+        PlayFabServerSettings.Instance = null;
+        GameConstants.BUILD_MODE = BuildMode.Host;
+        GameConstants.TEST_MODE = TestMode.None;
+        GameConstants.HAND_TYPE = HandType.IncrementalNoSort;
+        workDirectory = Path.Combine(Path.GetTempPath(), "gametest-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(workDirectory);
+        Directory.SetCurrentDirectory(workDirectory);
+    }
+
+    public void Dispose()
+    {
+        Engine.Reset();
+        Directory.SetCurrentDirectory(startDirectory);
+        Directory.Delete(workDirectory, true);
+    }
+
+    /// <summary>Steps the engine's frame loop for the given seconds of game time.</summary>
+    protected static void Run(float seconds, float frame = 1f / 50f)
+    {
+        for (float t = 0; t < seconds; t += frame) {
+            Engine.Step(frame);
+        }
+    }
+}
