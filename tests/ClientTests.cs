@@ -31,7 +31,7 @@ public class ClientTests : GameTest
             LogIn(alice).hasFoundMatch = foundMatch;
         }
 
-        LoadClientMatch();
+        LoadMatch(BuildMode.Client);
 
         Assert.False(GameConstants.DEBUG_AWS_SERVER);
         Assert.DoesNotContain(leftover, NetworkClient.allClients);
@@ -47,7 +47,7 @@ public class ClientTests : GameTest
     [Fact]
     public void Seating_LocalOnShip0OpponentOnShip1_NamesShown_ReadyMessagesSentToServer()
     {
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
 
         PlayerController opponent = Spawn(bob, 0, false);
         PlayerController local = Spawn(alice, 1, true);
@@ -68,7 +68,7 @@ public class ClientTests : GameTest
     [InlineData(true)]
     public void Seating_SeatedUuidArrivingAgain_RefusedUnlessReconnect(bool isReconnect)
     {
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         PlayerController first = Spawn(alice, 0, true);
         Run(0.3f);
 
@@ -85,7 +85,7 @@ public class ClientTests : GameTest
     public void Seating_WithPlayFab_ByPlayFabId_NonLocalControllerWithOurIdRefused()
     {
         LogIn(alice);
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
 
         // A local controller that is not ours (another account) sits on the opponent's seat.
         PlayerController opponent = Spawn(bob, 0, true);
@@ -110,7 +110,7 @@ public class ClientTests : GameTest
     public void Seating_InBotTest_OnlyABotTakesTheRemoteSeat(BotType botType, bool seated)
     {
         GameConstants.TEST_MODE = TestMode.BotTest;
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         bob.botType = botType;
 
         PlayerController remote = Spawn(bob, 1, false);
@@ -124,7 +124,7 @@ public class ClientTests : GameTest
     public void ReconnectData_SavedByTheLocalPlayersStartEarlyInTheMatch_FinishClearsFlagAndStartTime()
     {
         LogIn(alice);
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
 
         Spawn(alice, 0, true);
 
@@ -162,7 +162,7 @@ public class ClientTests : GameTest
         LogIn(alice);
         NetworkConnection metaGame = new NetworkConnection();
         new GameObject("ClientNetworkConnectionManager").AddComponent<ClientNetworkConnectionManager>().metaGameConnection = metaGame;
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         bob.botType = botType;
 
         Spawn(bob, 1, false);
@@ -196,7 +196,7 @@ public class ClientTests : GameTest
     [InlineData(false, true, false)]
     public void Leaving_RemoteBotsControllerGoes_DroppedAndOpponentDisconnectedShownWhileMatchRuns(bool remoteLeaves, bool matchRunning, bool shown)
     {
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         bob.botType = BotType.CounterDDBot;
         PlayerController local = Spawn(alice, 0, true);
         PlayerController opponent = Spawn(bob, 1, false);
@@ -215,16 +215,6 @@ public class ClientTests : GameTest
         TextMeshProUGUI message = Find(scene, "Message");
         Assert.Equal(shown, message.gameObject.activeSelf);
         Assert.Equal(shown ? "Opponent has disconnected" : "", message.text ?? "");
-    }
-
-    // A client-only match scene as the start builds it, one frame on: its client is connected.
-    static MatchSceneController LoadClientMatch()
-    {
-        GameConstants.BUILD_MODE = BuildMode.Client;
-        SceneManager.LoadScene("MatchScene");
-        MatchSceneController scene = MatchScene.Build();
-        Run(0.05f);
-        return scene;
     }
 
     static PlayerData Player(string name)

@@ -24,7 +24,7 @@ public class DedicatedServerTests : GameTest
     [InlineData(99, BotType.None, BotType.None)]                  // waits for a second client
     public void FirstClientTakesShip0AndABotComesWhenItsDataCallsForIt(int trainingMatchesWon, BotType adventureBot, BotType expectedBot)
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         PlayerData player = NewPlayer("P0");
         player.trainingMatchesWon = trainingMatchesWon;
 
@@ -50,7 +50,7 @@ public class DedicatedServerTests : GameTest
     [Fact]
     public void SecondClientTakesShip1AndTheMatchStartsOnceBothAreReady()
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         NetworkConnection first = Join(NewPlayer("P0"));
         NetworkConnection second = Join(NewPlayer("P1"));
         Run(0.5f);
@@ -73,7 +73,7 @@ public class DedicatedServerTests : GameTest
     [Fact]
     public void ClientsTheMatchCannotTakeAreToldTheCodeThenDisconnected()
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         StartTwoPlayerMatch(scene);
 
         // A third client while the match runs: no ship is free.
@@ -97,7 +97,7 @@ public class DedicatedServerTests : GameTest
     [Fact]
     public void InternalPlayerIsLevelledToTheSessionsOpponentLevel()
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         PlayerData player = NewPlayer("Tester");
         StartMatchAgainstBot(scene, new GameNetworkManager.AddPlayerMessage {
             playerData = player, adventureBotType = BotType.CounterDDBot, isInternalPlayer = true, opponentLevel = 7
@@ -116,7 +116,7 @@ public class DedicatedServerTests : GameTest
     [Fact]
     public void ReconnectingClientGetsItsShipBackAndTheOpponentsData()
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         PlayerData player = NewPlayer("P0");
         NetworkConnection[] conns = StartTwoPlayerMatch(scene, player);
         ShipController[] ships = scene.shipControllers;
@@ -157,7 +157,7 @@ public class DedicatedServerTests : GameTest
         Directory.CreateDirectory(Path.Combine(workDirectory, "monitoring"));
         File.Copy(Path.Combine(RepoRoot(), "stubs", "monitoring", "monitor.exe"), Path.Combine(workDirectory, "monitoring", "monitor.exe"));
 
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         new GameObject("MonitoringAgent").AddComponent<MonitoringAgentStarter>().args = "-title T1 -verbose";
         Run(0.1f);
 
@@ -210,7 +210,7 @@ public class DedicatedServerTests : GameTest
     {
         PlayFabServerSettings.Instance = new PlayFabServerSettings(new[] { "-title_id", "T1" });
         AdvanceClockPast(ServerHealthMonitor.MAX_UP_TIME);
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         NetworkConnection conn = StartMatchAgainstBot(scene);
 
         RunPastMatchEnd();
@@ -228,7 +228,7 @@ public class DedicatedServerTests : GameTest
     public void AfterAMatchThePlayFabServerResetsForTheNextPlayers(bool clientLeavesAtOnce)
     {
         PlayFabServerSettings.Instance = new PlayFabServerSettings(new[] { "-title_id", "T1", "-server_host_domain", "match7.example.net", "-server_host_port", "7801" });
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         NetworkConnection conn = StartMatchAgainstBot(scene);
         ShipController[] oldShips = scene.shipControllers;
         MatchStateController state = scene.matchStateController;
@@ -273,7 +273,7 @@ public class DedicatedServerTests : GameTest
     [InlineData(false)]
     public void ResetServerStartsTheServerOnlyWhenNoRoleRuns(bool serverRunning)
     {
-        MatchSceneController scene = StartServerScene();
+        MatchSceneController scene = LoadMatch(BuildMode.Server);
         NetworkConnection conn = Join(NewPlayer("P0"));
         if (!serverRunning)
         {
@@ -289,16 +289,6 @@ public class DedicatedServerTests : GameTest
     #endregion
 
     #region Helpers
-
-    // The dedicated server's match scene, built as the start builds it, its server started.
-    static MatchSceneController StartServerScene()
-    {
-        GameConstants.BUILD_MODE = BuildMode.Server;
-        SceneManager.LoadScene("MatchScene");
-        MatchSceneController scene = MatchScene.Build();
-        Run(0.1f);
-        return scene;
-    }
 
     // A player past training: no bot is sent against it.
     static PlayerData NewPlayer(string name)

@@ -20,47 +20,24 @@ public class DialogTests : GameTest
     {
         GameObject root = Engine.NewPrefab("AlertMenu");
         AlertMenuController alert = root.AddComponent<AlertMenuController>();
-        GameObject menu = Child(root, "MenuGroup");
-        MatchScene.Set(alert, "titleLabel", Label(menu, "Title"));
-        MatchScene.Set(alert, "msgLabel", Label(menu, "Message"));
+        GameObject menu = MatchScene.Child(root, "MenuGroup");
+        MatchScene.Set(alert, "titleLabel", MatchScene.Label(menu, "Title"));
+        MatchScene.Set(alert, "msgLabel", MatchScene.Label(menu, "Message"));
         Button[] buttons = new Button[2];
         for (int i = 0; i < 2; i++)
         {
-            GameObject button = Child(menu, "Button" + i);
+            GameObject button = MatchScene.Child(menu, "Button" + i);
             button.transform.localPosition = new Vector3(i == 0 ? -150f : 150f, -200f, 0f);
             buttons[i] = button.AddComponent<Button>();
-            Label(button, "Label").text = "Button";
+            MatchScene.Label(button, "Label").text = "Button";
         }
         if (closeButton)
         {
-            Child(menu, "CloseX").AddComponent<Button>();
+            MatchScene.Child(menu, "CloseX").AddComponent<Button>();
         }
         MatchScene.Set(alert, "buttons", buttons);
         MatchScene.Set(alert, "menuGroup", menu);
         return root;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    static TextMeshProUGUI Label(GameObject parent, string name)
-    {
-        return Child(parent, name).AddComponent<TextMeshProUGUI>();
-    }
-
-    // A scene object: its serialized fields set before Awake, as after a scene load.
-    static T SceneObject<T>(Action<T> fields = null) where T : MonoBehaviour
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T component = go.AddComponent<T>();
-        fields?.Invoke(component);
-        go.SetActive(true);
-        return component;
     }
 
     static InfoPanelController InfoPanel()
@@ -315,15 +292,15 @@ public class DialogTests : GameTest
         AudioSource sfx = null;
         SceneObject<SoundManager>(s =>
         {
-            MatchScene.Set(s, "musicSource", Child(s.gameObject, "Music").AddComponent<AudioSource>());
-            sfx = Child(s.gameObject, "Efx").AddComponent<AudioSource>();
+            MatchScene.Set(s, "musicSource", MatchScene.Child(s.gameObject, "Music").AddComponent<AudioSource>());
+            sfx = MatchScene.Child(s.gameObject, "Efx").AddComponent<AudioSource>();
             MatchScene.Set(s, "efxSource", sfx);
         });
         efx = sfx;
         ParticleSystem[] parts = null;
         WindFXController wind = SceneObject<WindFXController>(w =>
         {
-            parts = new[] { Child(w.gameObject, "Gust").AddComponent<ParticleSystem>(), Child(w.gameObject, "Dust").AddComponent<ParticleSystem>() };
+            parts = new[] { MatchScene.Child(w.gameObject, "Gust").AddComponent<ParticleSystem>(), MatchScene.Child(w.gameObject, "Dust").AddComponent<ParticleSystem>() };
             w.systems = parts;
             MatchScene.Set(w, "sfxClip", new AudioClip("Wind"));
         });

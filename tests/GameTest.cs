@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -45,5 +46,26 @@ public abstract class GameTest : IDisposable
         for (float t = 0; t < seconds; t += frame) {
             Engine.Step(frame);
         }
+    }
+
+    /// <summary>The match scene in that build mode, built as the start builds it, a few frames on.</summary>
+    protected static MatchSceneController LoadMatch(BuildMode buildMode)
+    {
+        GameConstants.BUILD_MODE = buildMode;
+        SceneManager.LoadScene("MatchScene");
+        MatchSceneController scene = MatchScene.Build();
+        Run(0.1f);
+        return scene;
+    }
+
+    /// <summary>A scene object: its serialized fields set before Awake, as after a scene load.</summary>
+    protected static T SceneObject<T>(Action<T> fields = null) where T : MonoBehaviour
+    {
+        GameObject go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T component = go.AddComponent<T>();
+        fields?.Invoke(component);
+        go.SetActive(true);
+        return component;
     }
 }

@@ -43,16 +43,6 @@ public class PurchaseTests : GameTest
         iap = SceneObject<ClientIAPManager>(c => c.gemProducts = gems);
     }
 
-    static T SceneObject<T>(Action<T> fields = null) where T : MonoBehaviour
-    {
-        GameObject go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T component = go.AddComponent<T>();
-        fields?.Invoke(component);
-        go.SetActive(true);
-        return component;
-    }
-
     int Claims()
     {
         return metaGameConnection.sentMessages.Count(m => m.Key == (short)NetworkMessageType.ClaimGems);

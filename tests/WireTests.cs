@@ -39,7 +39,7 @@ public class WireTests : GameTest
 
         // Client: the spawned bot rebuilds its data in OnStartClient and is seated on ship 1.
         Engine.Reset();
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         ClientScene.SpawnFromServer(GameNetworkManager.instance.playerPrefab, initialState, false);
         Run(0.1f);
 
@@ -156,7 +156,7 @@ public class WireTests : GameTest
     [Fact]
     public void OpponentPlayerDataMsg_FromTheServerSeatsTheOpponentOnTheClient()
     {
-        MatchSceneController scene = LoadClientMatch();
+        MatchSceneController scene = LoadMatch(BuildMode.Client);
         PlayerData opponent = RichPlayer(TimeUtil.GetCurrentUTCTime());
         byte[] bytes = Bytes(new OpponentPlayerDataMsg { playerID = 7, playerData = opponent });
 
@@ -274,16 +274,6 @@ public class WireTests : GameTest
         NetworkWriter writer = new NetworkWriter();
         controller.OnSerialize(writer, true);
         return writer.AsArray();
-    }
-
-    // A client-only match scene whose client has connected to its (remote) server.
-    static MatchSceneController LoadClientMatch()
-    {
-        GameConstants.BUILD_MODE = BuildMode.Client;
-        SceneManager.LoadScene("MatchScene");
-        MatchSceneController scene = MatchScene.Build();
-        Run(0.1f);
-        return scene;
     }
 
     static TextMeshProUGUI Label(string name)
