@@ -26,14 +26,11 @@ public static class DataLoader
     };
 
     /// <summary>
-    /// The unit's data at the given level; pct is the share of that level the unit plays at.
+    /// Rarity and energy cost are the same at every level, so level and pct (the share of that
+    /// level the unit plays at) leave them as they are.
     /// </summary>
     public static UnitData LoadUnitData(UnitType type, int level, float pct)
     {
-        UnitData data = UNITS[type];
-        data.unitType = type;
-        data.unitLevel = level;
-        data.unitLvlPct = pct;
-        return data;
+        return UNITS[type];
     }
 }

@@ -78,8 +78,7 @@ public class GameNetworkManager : NetworkManager {
     }
 
     /// <summary>
-    /// Spawns the client's PlayerController the way MatchSceneController.InstantiateBot spawns a
-    /// bot; seating happens in the controller's Start.
+    /// Spawns the client's PlayerController; seating happens in the controller's Start.
     /// </summary>
     public override void OnServerAddPlayer(NetworkConnection conn, short playerControllerId, NetworkReader extraMessageReader) {
         AddPlayerMessage msg = extraMessageReader.ReadMessage<AddPlayerMessage>();
@@ -93,17 +92,24 @@ public class GameNetworkManager : NetworkManager {
         clientSessions.RemoveAll(x => x.playerData.uuid == msg.playerData.uuid);
         clientSessions.Add(session);
 
+        NetworkServer.AddPlayerForConnection(conn, InstantiatePlayer(msg.playerData, "PLAYER"), playerControllerId);
+    }
+
+    /// <summary>
+    /// A player object carrying the player's data, made the way MatchSceneController.InstantiateBot
+    /// makes a bot: its id from nextPlayerID, its data also as bytes for the clients.
+    /// </summary>
+    public GameObject InstantiatePlayer(PlayerData playerData, string playerType) {
         GameObject playerObject = Instantiate(playerPrefab);
         PlayerController playerController = playerObject.GetComponent<PlayerController>();
-        playerController.id = MatchSceneController.instance.matchStateController.nextPlayerID("PLAYER");
-        playerController.playerData = msg.playerData;
+        playerController.id = MatchSceneController.instance.matchStateController.nextPlayerID(playerType);
+        playerController.playerData = playerData;
         NetworkWriter writer = new NetworkWriter();
-        writer.Write(msg.playerData);
+        writer.Write(playerData);
         foreach (byte b in writer.AsArray()) {
             playerController.playerDataByteArray.Add(b);
         }
-
-        NetworkServer.AddPlayerForConnection(conn, playerObject, playerControllerId);
+        return playerObject;
     }
 
     /// <summary>
@@ -120,13 +126,10 @@ public class GameNetworkManager : NetworkManager {
     }
 
     /// <summary>
-    /// The adventure bot the match maker chose: on a host, the meta-game client's; on a server,
-    /// the one in the match data of the client that asked last.
+    /// The adventure bot the match maker chose, in the match data of the client that asked last
+    /// (on a host, its own client sends the meta-game client's).
     /// </summary>
     public BotType GetBotTypeFromAdditionalMatchData() {
-        if (GameConstants.BUILD_MODE == BuildMode.Host) {
-            return (MetaGameClient.Instance != null) ? MetaGameClient.Instance.adventureBotType : BotType.None;
-        }
         return clientSessions.Count > 0 ? clientSessions.Last().adventureBotType : BotType.None;
     }
 

@@ -191,17 +191,7 @@ public class MatchStateController : NetworkBehaviour {
         PlayerData playerData = PlayerDataUtil.CreateStartingPlayerData();
         playerData.displayName = "Player 2";
 
-        GameObject playerObject = Instantiate(GameNetworkManager.instance.playerPrefab);
-        PlayerController playerController = playerObject.GetComponent<PlayerController>();
-        playerController.id = nextPlayerID("PLAYER2");
-        playerController.playerData = playerData;
-        NetworkWriter writer = new NetworkWriter();
-        writer.Write(playerData);
-        foreach (byte b in writer.AsArray()) {
-            playerController.playerDataByteArray.Add(b);
-        }
-
-        NetworkServer.Spawn(playerObject);
+        NetworkServer.Spawn(GameNetworkManager.instance.InstantiatePlayer(playerData, "PLAYER2"));
     }
 
     /// <summary>

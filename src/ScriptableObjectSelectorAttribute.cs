@@ -6,10 +6,7 @@ using System;
 [AttributeUsage(AttributeTargets.Field)]
 public class ScriptableObjectSelectorAttribute : Attribute
 {
-    public readonly Type type;
-
     public ScriptableObjectSelectorAttribute(Type type)
     {
-        this.type = type;
     }
 }

@@ -16,7 +16,6 @@ public class ShipController : MonoBehaviour {
     // Card ids of the deck; the first CARDS_PER_HAND are the hand, the next ones are shown next.
     public List<int> cardSortOrder = new List<int>();
     public string lastSpeechBubble;
-    public float lastSpeechBubbleTime;
     public int speechBubbleCount;
 
     public int playerID { get; private set; }
@@ -64,9 +63,6 @@ public class ShipController : MonoBehaviour {
     }
 
     public void StartMatch() {
-        if (isMatchStarted) {
-            return;
-        }
         isMatchStarted = true;
         // An internal player is levelled after it is seated: the levels it has now are played.
         LevelCards();
@@ -106,7 +102,6 @@ public class ShipController : MonoBehaviour {
 
     public void ShowSpeechBubble(string msg) {
         lastSpeechBubble = msg;
-        lastSpeechBubbleTime = Time.time;
         speechBubbleCount++;
         NorsavoLogger.Log("Ship " + shipID + " says: " + msg);
     }

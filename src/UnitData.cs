@@ -1,14 +1,11 @@
 using System;
 
 /// <summary>
-/// A unit's card data at one level: its rarity and what it costs to deploy.
+/// A unit's card data: its rarity and what it costs to deploy.
 /// </summary>
 [Serializable]
 public struct UnitData
 {
-    public UnitType unitType;
-    public int unitLevel;
-    public float unitLvlPct;
     public Rarity rarity;
     public float energyCost;
 }

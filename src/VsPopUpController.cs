@@ -24,7 +24,6 @@ public class VsPopUpController : MonoBehaviour {
         oppInfoLabel.text = "Lv " + oppPlayerLevel + "  " + oppEloRank;
         NorsavoLogger.Log("VS pop-up: " + player0Data.displayName + " vs " + oppDisplayName);
 
-        gameObject.SetActive(true);
         StartCoroutine(HideWhenSynced(onHide));
     }
 
