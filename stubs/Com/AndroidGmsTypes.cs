@@ -1,6 +1,5 @@
-// Stand-in for the Android Google Play services (Games API) types that src/Com/Google/... names
-// (types only): Common.Api Status, PendingResult<R>, GoogleApiClient, and Games.Stats
-// Stats_LoadPlayerStatsResultObject and PlayerStats.
+// Stand-in for the Android Google Play services (Games API) types (names only): Common.Api Status,
+// PendingResult<R>, GoogleApiClient, and Games.Stats Stats_LoadPlayerStatsResultObject and PlayerStats.
 namespace Com.Google.Android.Gms.Common.Api
 {
     public class Status

@@ -83,12 +83,6 @@ namespace DG.Tweening
             return t;
         }
 
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween
-        {
-            t.ease = ease;
-            return t;
-        }
-
         public static T SetEase<T>(this T t, Ease ease, float overshoot) where T : Tween
         {
             t.ease = ease;
@@ -110,7 +104,7 @@ namespace DG.Tweening
             return DOTween.Add(new Tween { duration = duration, apply = k => onVirtualUpdate(from + (to - from) * k) });
         }
 
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
+        public static Tween DelayedCall(float delay, TweenCallback callback)
         {
             return DOTween.Add(new Tween { duration = delay, onComplete = callback });
         }

@@ -1,4 +1,4 @@
-// Stand-in for Google Play Games types that src/GooglePlayGames/IClientImpl.cs names (types only):
+// Stand-in for Google Play Games types (names only):
 // TokenClient, BasicApi.PlayerStats and Native.PInvoke.PlatformConfiguration.
 namespace GooglePlayGames
 {

@@ -33,6 +33,6 @@ namespace UnityEngine.Networking
     public class NetworkSettingsAttribute : Attribute
     {
         public int channel;
-        public float sendInterval = 0.1f;
+        public float sendInterval;
     }
 }

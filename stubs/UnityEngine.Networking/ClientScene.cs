@@ -7,8 +7,6 @@ namespace UnityEngine.Networking
 {
     public class ClientScene
     {
-        public static bool ready { get { return NetworkRegistry.clientReady; } }
-
         // Ready starts on this client what is not started there yet: in a host the objects the
         // server spawned, on a client the scene's networked objects.
         public static bool Ready(NetworkConnection conn)
@@ -22,11 +20,6 @@ namespace UnityEngine.Networking
                 }
             }
             return true;
-        }
-
-        public static bool AddPlayer(NetworkConnection readyConn, short playerControllerId)
-        {
-            return AddPlayer(readyConn, playerControllerId, null);
         }
 
         public static bool AddPlayer(NetworkConnection readyConn, short playerControllerId, MessageBase extraMessage)

@@ -1,13 +1,10 @@
-// Stand-in for the Unity engine's MsgType (UNET): the engine's own message ids; a game's ids start
-// above Highest.
+// Stand-in for the Unity engine's MsgType (UNET): the engine's own message ids.
 namespace UnityEngine.Networking
 {
     public class MsgType
     {
         public const short Rpc = 2;
         public const short Command = 5;
-        public const short Error = 34;
         public const short AddPlayer = 37;
-        public const short Highest = 47;
     }
 }

@@ -28,8 +28,6 @@ namespace UnityEngine.Networking
         public bool isServer { get { return identity != null && identity.isServer; } }
         public bool isClient { get { return identity != null && identity.isClient; } }
         public bool isLocalPlayer { get { return identity != null && identity.isLocalPlayer; } }
-        public bool hasAuthority { get { return identity != null && identity.hasAuthority; } }
-        public NetworkInstanceId netId { get { return identity.netId; } }
         public NetworkConnection connectionToClient { get { return identity.connectionToClient; } }
         public NetworkConnection connectionToServer { get { return identity.connectionToServer; } }
 
@@ -63,10 +61,6 @@ namespace UnityEngine.Networking
         }
 
         public virtual void OnStartLocalPlayer()
-        {
-        }
-
-        public virtual void OnStartAuthority()
         {
         }
 

@@ -11,8 +11,6 @@ namespace UnityEngine.Networking
 
         public NetworkConnection connection { get; private set; }
 
-        public bool isConnected { get { return connection != null && connection.isConnected; } }
-
         public static bool active { get { return NetworkRegistry.clients.Count > 0; } }
 
         public static List<NetworkClient> allClients { get { return NetworkRegistry.clients; } }
@@ -35,16 +33,6 @@ namespace UnityEngine.Networking
         public void RegisterHandler(short msgType, NetworkMessageDelegate handler)
         {
             handlers[msgType] = handler;
-        }
-
-        public void UnregisterHandler(short msgType)
-        {
-            handlers.Remove(msgType);
-        }
-
-        public bool Send(short msgType, MessageBase msg)
-        {
-            return connection.Send(msgType, msg);
         }
 
         public void Shutdown()

@@ -37,7 +37,7 @@ namespace UnityEngine.Networking
             {
                 return false;
             }
-            handler(new NetworkMessage { msgType = msgType, conn = this, reader = reader, channelId = channelId });
+            handler(new NetworkMessage { msgType = msgType, reader = reader });
             return true;
         }
 
@@ -61,11 +61,6 @@ namespace UnityEngine.Networking
             {
                 manager.OnClientDisconnect(this);
             }
-        }
-
-        public override string ToString()
-        {
-            return "connectionId: " + connectionId + " isConnected: " + isConnected;
         }
     }
 }

@@ -8,10 +8,8 @@ namespace UnityEngine.Networking
         public bool isServer { get; internal set; }
         public bool isClient { get; internal set; }
         public bool isLocalPlayer { get; internal set; }
-        public bool hasAuthority { get; internal set; }
         public NetworkConnection connectionToClient { get; internal set; }
         public NetworkConnection connectionToServer { get; internal set; }
-        public short playerControllerId { get; internal set; } = -1;
 
         void OnDestroy()
         {
@@ -57,11 +55,9 @@ namespace UnityEngine.Networking
         internal void StartAsLocalPlayer()
         {
             isLocalPlayer = true;
-            hasAuthority = true;
             foreach (NetworkBehaviour behaviour in GetComponents<NetworkBehaviour>())
             {
                 behaviour.OnStartLocalPlayer();
-                behaviour.OnStartAuthority();
             }
         }
     }

@@ -11,7 +11,6 @@ namespace UnityEngine.Networking
         public GameObject playerPrefab;
 
         public NetworkClient client;
-        public bool isNetworkActive;
 
         public static NetworkManager singleton
         {
@@ -27,23 +26,18 @@ namespace UnityEngine.Networking
         {
             NetworkRegistry.singleton = this;
             NetworkServer.Listen();
-            OnStartServer();
-            isNetworkActive = true;
             NetworkServer.SpawnObjects();
             return true;
         }
 
         public NetworkClient StartHost()
         {
-            NetworkRegistry.singleton = this;
-            OnStartHost();
             StartServer();
             NetworkConnection serverSide = NetworkServer.NewConnection(0, "localClient");
             NetworkRegistry.connections[0] = serverSide;
             NetworkRegistry.localClientActive = true;
             client = new NetworkClient();
             client.Connect("localServer", serverSide);
-            OnServerConnect(serverSide);
             OnStartClient(client);
             OnClientConnect(client.connection);
             return client;
@@ -54,22 +48,14 @@ namespace UnityEngine.Networking
             NetworkRegistry.singleton = this;
             client = new NetworkClient();
             client.Connect(networkAddress, null);
-            isNetworkActive = true;
             OnStartClient(client);
             OnClientConnect(client.connection);
             return client;
         }
 
-        public void StopHost()
-        {
-            StopServer();
-            StopClient();
-        }
-
         public void StopServer()
         {
             NetworkServer.Shutdown();
-            isNetworkActive = false;
         }
 
         public void StopClient()
@@ -79,22 +65,9 @@ namespace UnityEngine.Networking
                 client.Shutdown();
                 client = null;
             }
-            isNetworkActive = NetworkServer.active;
-        }
-
-        public virtual void OnStartHost()
-        {
-        }
-
-        public virtual void OnStartServer()
-        {
         }
 
         public virtual void OnStartClient(NetworkClient client)
-        {
-        }
-
-        public virtual void OnServerConnect(NetworkConnection conn)
         {
         }
 
@@ -105,13 +78,10 @@ namespace UnityEngine.Networking
 
         public virtual void OnServerAddPlayer(NetworkConnection conn, short playerControllerId, NetworkReader extraMessageReader)
         {
-            NetworkServer.AddPlayerForConnection(conn, Instantiate(playerPrefab), playerControllerId);
         }
 
         public virtual void OnClientConnect(NetworkConnection conn)
         {
-            ClientScene.Ready(conn);
-            ClientScene.AddPlayer(conn, 0);
         }
 
         public virtual void OnClientDisconnect(NetworkConnection conn)

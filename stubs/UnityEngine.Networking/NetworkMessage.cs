@@ -4,9 +4,7 @@ namespace UnityEngine.Networking
     public class NetworkMessage
     {
         public short msgType;
-        public NetworkConnection conn;
         public NetworkReader reader;
-        public int channelId;
 
         public TMsg ReadMessage<TMsg>() where TMsg : MessageBase, new()
         {

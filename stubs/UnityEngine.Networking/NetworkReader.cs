@@ -37,7 +37,6 @@ namespace UnityEngine.Networking
         public short ReadInt16() { return (short)ReadBytes(2); }
         public ushort ReadUInt16() { return (ushort)ReadBytes(2); }
         public int ReadInt32() { return (int)ReadBytes(4); }
-        public uint ReadUInt32() { return (uint)ReadBytes(4); }
         public float ReadSingle() { return BitConverter.Int32BitsToSingle((int)ReadBytes(4)); }
 
         public string ReadString()

@@ -43,7 +43,7 @@ namespace UnityEngine.Networking
                 Debug.LogError("Unknown message ID " + msgType + " connId:" + conn.connectionId);
                 return;
             }
-            handler(new NetworkMessage { msgType = msgType, conn = conn, reader = new NetworkReader(bytes) });
+            handler(new NetworkMessage { msgType = msgType, reader = new NetworkReader(bytes) });
         }
     }
 }

@@ -9,7 +9,6 @@ namespace UnityEngine.Networking
     public static class NetworkServer
     {
         public static bool active { get { return NetworkRegistry.serverActive; } }
-        public static bool localClientActive { get { return NetworkRegistry.localClientActive; } }
         public static ReadOnlyCollection<NetworkConnection> connections { get { return NetworkRegistry.connections.AsReadOnly(); } }
 
         internal static void Listen()
@@ -30,7 +29,6 @@ namespace UnityEngine.Networking
         {
             NetworkConnection conn = NewConnection(NetworkRegistry.connections.Count, "remote");
             NetworkRegistry.connections.Add(conn);
-            NetworkManager.singleton.OnServerConnect(conn);
             NetworkManager.singleton.OnServerAddPlayer(conn, 0, ClientScene.ReaderOver(extraMessage));
             return conn;
         }
@@ -57,11 +55,6 @@ namespace UnityEngine.Networking
             return true;
         }
 
-        public static bool SendToClient(int connectionId, short msgType, MessageBase msg)
-        {
-            return NetworkRegistry.connections[connectionId].Send(msgType, msg);
-        }
-
         public static void Spawn(GameObject obj)
         {
             NetworkIdentity identity = NetworkIdentity.Of(obj);
@@ -76,7 +69,6 @@ namespace UnityEngine.Networking
         {
             NetworkIdentity identity = NetworkIdentity.Of(player);
             identity.connectionToClient = conn;
-            identity.playerControllerId = playerControllerId;
             identity.StartOnServer();
             if (NetworkRegistry.localClientActive && NetworkRegistry.clientReady)
             {
@@ -87,11 +79,6 @@ namespace UnityEngine.Networking
                 }
             }
             return true;
-        }
-
-        public static void Destroy(GameObject obj)
-        {
-            Object.Destroy(obj);
         }
 
         public static void DestroyPlayersForConnection(NetworkConnection conn)

@@ -11,8 +11,6 @@ namespace UnityEngine.Networking
         byte[] buffer = new byte[64];
         int position;
 
-        public int Position { get { return position; } }
-
         public byte[] AsArray()
         {
             return ToArray();
@@ -42,7 +40,6 @@ namespace UnityEngine.Networking
         public void Write(short value) { WriteBytes(value, 2); }
         public void Write(ushort value) { WriteBytes(value, 2); }
         public void Write(int value) { WriteBytes(value, 4); }
-        public void Write(uint value) { WriteBytes(value, 4); }
         public void Write(float value) { WriteBytes(BitConverter.SingleToInt32Bits(value), 4); }
 
         public void Write(string value)

@@ -35,7 +35,6 @@ namespace UnityEngine.Purchasing
         // The unified receipt of the last purchase ({"Store", "TransactionID", "Payload"}), or null.
         public string receipt { get; internal set; }
         public string transactionID { get; internal set; }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
 
         public Product(ProductDefinition definition, ProductMetadata metadata)
         {

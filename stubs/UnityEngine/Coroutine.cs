@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's coroutines: Coroutine, YieldInstruction and the waits that src/ yields.
+// Stand-in for the Unity engine's coroutines: Coroutine, YieldInstruction and the waits WaitForSeconds, WaitUntil.
 // A coroutine resumes in Engine.Step: after null on the next frame, after WaitForSeconds once that much
 // game time has passed, after WaitUntil once the condition holds; a yielded IEnumerator runs nested and
 // a yielded Coroutine is waited for.

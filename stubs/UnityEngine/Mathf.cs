@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Mathf: the float helpers that src/ calls.
+// Stand-in for the Unity engine's Mathf: float helpers.
 using System;
 
 namespace UnityEngine

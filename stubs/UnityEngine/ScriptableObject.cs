@@ -1,13 +1,7 @@
-// Stand-in for the Unity engine's ScriptableObject: a data asset made with CreateInstance.
-using System;
-
+// Stand-in for the Unity engine's ScriptableObject: a data asset.
 namespace UnityEngine
 {
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)Activator.CreateInstance(typeof(T), true);
-        }
     }
 }
