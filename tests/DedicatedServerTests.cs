@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Networking;
@@ -43,7 +42,7 @@ public class DedicatedServerTests : GameTest
 
         // The bot's side is ready on the server; the match starts when the client is.
         Assert.Equal(MatchStatus.Ready, scene.matchStateController.status);
-        SendClientReady(conn, ships);
+        MatchScene.SendClientReady(conn, ships);
         Assert.Equal(MatchStatus.Regulation, scene.matchStateController.status);
     }
 
@@ -60,9 +59,9 @@ public class DedicatedServerTests : GameTest
         Assert.Equal("P1", ships[1].playerData.displayName);
         Assert.Equal(second, ships[1].playerController.connectionToClient);
 
-        SendClientReady(first, ships);
+        MatchScene.SendClientReady(first, ships);
         Assert.Equal(MatchStatus.Ready, scene.matchStateController.status);
-        SendClientReady(second, ships);
+        MatchScene.SendClientReady(second, ships);
         Assert.Equal(MatchStatus.Regulation, scene.matchStateController.status);
         foreach (NetworkConnection conn in new[] { first, second })
         {
@@ -152,13 +151,7 @@ public class DedicatedServerTests : GameTest
         PlayFabServerSettings.Instance = new PlayFabServerSettings(isPlayFabRun
             ? new[] { "-title_id", "T1", "-server_host_domain", "match7.example.net", "-server_host_port", "7801" }
             : new string[0]);
-        // The agent sits beside the data folder, as on the server.
-        Directory.CreateDirectory(Path.Combine(workDirectory, "Assets"));
-        Directory.CreateDirectory(Path.Combine(workDirectory, "monitoring"));
-        File.Copy(Path.Combine(RepoRoot(), "stubs", "monitoring", "monitor.exe"), Path.Combine(workDirectory, "monitoring", "monitor.exe"));
-
-        MatchSceneController scene = LoadMatch(BuildMode.Server);
-        new GameObject("MonitoringAgent").AddComponent<MonitoringAgentStarter>().args = "-title T1 -verbose";
+        MatchScene.LoadServer();
         Run(0.1f);
 
         GameNetworkManager manager = GameNetworkManager.instance;
@@ -168,7 +161,7 @@ public class DedicatedServerTests : GameTest
         {
             Assert.Equal("match7.example.net", manager.networkAddress);
             Assert.Equal(7801, manager.networkPort);
-            Assert.Equal("-title T1 -verbose", WaitForLine(argsFile));
+            Assert.Equal(UnityEngine.Object.FindObjectOfType<MonitoringAgentStarter>().args, WaitForLine(argsFile));
         }
         else
         {
@@ -177,6 +170,25 @@ public class DedicatedServerTests : GameTest
             Thread.Sleep(200);
             Assert.False(File.Exists(argsFile));
         }
+    }
+
+    [Fact]
+    public void TheServerStartPlaysOneClientsMatchAgainstTheBotThenResets()
+    {
+        PlayFabServerSettings.Instance = new PlayFabServerSettings(new[] {
+            "-title_id", "T1", "-server_host_domain", "localhost", "-server_host_port", "7777", "-output_files_directory", "out"
+        });
+
+        MatchStateController state = MatchScene.PlayServerMatch();
+
+        // The new player was seated against the training bot and the match finalized: its replay is in
+        // the output files directory.
+        string replay = Assert.Single(Directory.GetFiles(Path.Combine(workDirectory, "out")));
+        Assert.EndsWith("-Player-CardPlacementTrainer.json", replay);
+        Assert.Equal(UnityEngine.Object.FindObjectOfType<MonitoringAgentStarter>().args,
+            WaitForLine(Path.Combine(workDirectory, "monitoring", "monitor.args")));
+        Assert.Equal(new KeyValuePair<string, int>("localhost", 7777), Assert.Single(CustomMatchMaker.notices));
+        Assert.Equal(MatchStatus.Ready, state.status);
     }
 
     #endregion
@@ -305,28 +317,12 @@ public class DedicatedServerTests : GameTest
         return NetworkServer.ConnectRemoteClient(new GameNetworkManager.AddPlayerMessage { playerData = player, adventureBotType = adventureBot });
     }
 
-    // The client of conn has both players' controllers started: its own is Local, the other Remote.
-    static void SendClientReady(NetworkConnection conn, ShipController[] ships)
-    {
-        foreach (ShipController ship in ships)
-        {
-            bool isOwn = ship.playerController.connectionToClient == conn;
-            PlayerControllerReadyMessage msg = new PlayerControllerReadyMessage {
-                playerID = ship.playerID,
-                msgType = isOwn ? PlayerControllerReadyMessage.MsgType.Local : PlayerControllerReadyMessage.MsgType.Remote
-            };
-            NetworkWriter writer = new NetworkWriter();
-            msg.Serialize(writer);
-            conn.InvokeHandler((short)NetworkMessageType.PlayerControllerReady, new NetworkReader(writer.ToArray()), 0);
-        }
-    }
-
     static NetworkConnection[] StartTwoPlayerMatch(MatchSceneController scene, PlayerData first = null)
     {
         NetworkConnection[] conns = { Join(first ?? NewPlayer("P0")), Join(NewPlayer("P1")) };
         Run(0.5f);
-        SendClientReady(conns[0], scene.shipControllers);
-        SendClientReady(conns[1], scene.shipControllers);
+        MatchScene.SendClientReady(conns[0], scene.shipControllers);
+        MatchScene.SendClientReady(conns[1], scene.shipControllers);
         Assert.Equal(MatchStatus.Regulation, scene.matchStateController.status);
         return conns;
     }
@@ -337,7 +333,7 @@ public class DedicatedServerTests : GameTest
             playerData = NewPlayer("P0"), adventureBotType = BotType.CounterDDBot
         });
         Run(0.5f);
-        SendClientReady(conn, scene.shipControllers);
+        MatchScene.SendClientReady(conn, scene.shipControllers);
         Assert.Equal(MatchStatus.Regulation, scene.matchStateController.status);
         return conn;
     }
@@ -369,11 +365,6 @@ public class DedicatedServerTests : GameTest
         }
         Thread.Sleep(50);
         return File.ReadAllText(file).Trim();
-    }
-
-    static string RepoRoot([CallerFilePath] string testFile = "")
-    {
-        return Path.GetDirectoryName(Path.GetDirectoryName(testFile));
     }
 
     #endregion
