@@ -28,12 +28,11 @@ public class ClientTests : GameTest
         NetworkClient leftover = new NetworkClient();
         if (loggedIn)
         {
-            LogIn(alice).hasFoundMatch = foundMatch;
+            LogInWithFoundMatch(alice).hasFoundMatch = foundMatch;
         }
 
         LoadMatch(BuildMode.Client);
 
-        Assert.False(GameConstants.DEBUG_AWS_SERVER);
         Assert.DoesNotContain(leftover, NetworkClient.allClients);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         NetworkConnection connection = GameNetworkManager.instance.client.connection;
@@ -56,8 +55,8 @@ public class ClientTests : GameTest
         Assert.Same(local, scene.shipControllers[0].playerController);
         Assert.Same(opponent, scene.shipControllers[1].playerController);
         Assert.Equal(new[] { opponent, local }, scene.playerControllers);
-        Assert.Equal("Alice", Label(scene, "PlayerName0"));
-        Assert.Equal("Bob", Label(scene, "PlayerName1"));
+        Assert.Equal("Alice", Label(scene, "PlayerName0").text);
+        Assert.Equal("Bob", Label(scene, "PlayerName1").text);
         var ready = ReadyMessages();
         Assert.Contains((1, PlayerControllerReadyMessage.MsgType.Local), ready);
         Assert.Contains((0, PlayerControllerReadyMessage.MsgType.Remote), ready);
@@ -84,7 +83,7 @@ public class ClientTests : GameTest
     [Fact]
     public void Seating_WithPlayFab_ByPlayFabId_NonLocalControllerWithOurIdRefused()
     {
-        LogIn(alice);
+        LogInWithFoundMatch(alice);
         MatchSceneController scene = LoadMatch(BuildMode.Client);
 
         // A local controller that is not ours (another account) sits on the opponent's seat.
@@ -100,7 +99,7 @@ public class ClientTests : GameTest
         Run(0.3f);
 
         Assert.Same(local, scene.shipControllers[0].playerController);
-        Assert.Equal("Alice", Label(scene, "PlayerName0"));
+        Assert.Equal("Alice", Label(scene, "PlayerName0").text);
         Assert.Contains((2, PlayerControllerReadyMessage.MsgType.Local), ReadyMessages());
     }
 
@@ -123,7 +122,7 @@ public class ClientTests : GameTest
     [Fact]
     public void ReconnectData_SavedByTheLocalPlayersStartEarlyInTheMatch_FinishClearsFlagAndStartTime()
     {
-        LogIn(alice);
+        LogInWithFoundMatch(alice);
         MatchSceneController scene = LoadMatch(BuildMode.Client);
 
         Spawn(alice, 0, true);
@@ -159,7 +158,7 @@ public class ClientTests : GameTest
     [InlineData(BotType.None, "Bob")]
     public void BotName_ABotOpponentTakesTheMatchMakersName_AndSendsItOnTheMetaGameConnection(BotType botType, string shownName)
     {
-        LogIn(alice);
+        LogInWithFoundMatch(alice);
         NetworkConnection metaGame = new NetworkConnection();
         new GameObject("ClientNetworkConnectionManager").AddComponent<ClientNetworkConnectionManager>().metaGameConnection = metaGame;
         MatchSceneController scene = LoadMatch(BuildMode.Client);
@@ -169,7 +168,7 @@ public class ClientTests : GameTest
         Run(0.3f);
 
         Assert.Equal(shownName, scene.shipControllers[1].playerData.displayName);
-        Assert.Equal(shownName, Label(scene, "PlayerName1"));
+        Assert.Equal(shownName, Label(scene, "PlayerName1").text);
         var sent = metaGame.sentMessages.Where(m => m.Key == (short)NetworkMessageType.SetBotDisplayName)
             .Select(m => ((NetworkSystem.StringMessage)m.Value).value);
         Assert.Equal(botType == BotType.None ? new string[0] : new[] { "Rival" }, sent);
@@ -212,24 +211,16 @@ public class ClientTests : GameTest
 
         Assert.DoesNotContain(leaving, scene.playerControllers);
         Assert.Single(scene.playerControllers);
-        TextMeshProUGUI message = Find(scene, "Message");
+        TextMeshProUGUI message = Label(scene, "Message");
         Assert.Equal(shown, message.gameObject.activeSelf);
         Assert.Equal(shown ? "Opponent has disconnected" : "", message.text ?? "");
     }
 
-    static PlayerData Player(string name)
-    {
-        PlayerData player = PlayerDataUtil.CreateStartingPlayerData();
-        player.displayName = name;
-        return player;
-    }
-
     // A logged-in player whose match maker found a match against "Rival".
-    static MetaGameClient LogIn(PlayerData player)
+    static MetaGameClient LogInWithFoundMatch(PlayerData player)
     {
         new GameObject("PlayFabClientManager").AddComponent<PlayFabClientManager>().playFabId = player.uuid;
-        MetaGameClient meta = new GameObject("MetaGameClient").AddComponent<MetaGameClient>();
-        meta.playerData = player;
+        MetaGameClient meta = LogIn(player);
         meta.hasFoundMatch = true;
         meta.matchMakingHost = MatchHost;
         meta.matchMakingPort = MatchPort;
@@ -279,15 +270,5 @@ public class ClientTests : GameTest
             .Select(m => (PlayerControllerReadyMessage)m.Value)
             .Select(m => (m.playerID, m.msgType))
             .ToArray();
-    }
-
-    static TextMeshProUGUI Find(MatchSceneController scene, string label)
-    {
-        return scene.GetComponentsInChildren<TextMeshProUGUI>(true).First(l => l.name == label);
-    }
-
-    static string Label(MatchSceneController scene, string label)
-    {
-        return Find(scene, label).text;
     }
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Networking;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
@@ -24,7 +23,7 @@ public class DedicatedServerTests : GameTest
     public void FirstClientTakesShip0AndABotComesWhenItsDataCallsForIt(int trainingMatchesWon, BotType adventureBot, BotType expectedBot)
     {
         MatchSceneController scene = LoadMatch(BuildMode.Server);
-        PlayerData player = NewPlayer("P0");
+        PlayerData player = Player("P0", true);
         player.trainingMatchesWon = trainingMatchesWon;
 
         NetworkConnection conn = Join(player, adventureBot);
@@ -50,8 +49,8 @@ public class DedicatedServerTests : GameTest
     public void SecondClientTakesShip1AndTheMatchStartsOnceBothAreReady()
     {
         MatchSceneController scene = LoadMatch(BuildMode.Server);
-        NetworkConnection first = Join(NewPlayer("P0"));
-        NetworkConnection second = Join(NewPlayer("P1"));
+        NetworkConnection first = Join(Player("P0", true));
+        NetworkConnection second = Join(Player("P1", true));
         Run(0.5f);
 
         ShipController[] ships = scene.shipControllers;
@@ -76,7 +75,7 @@ public class DedicatedServerTests : GameTest
         StartTwoPlayerMatch(scene);
 
         // A third client while the match runs: no ship is free.
-        NetworkConnection third = Join(NewPlayer("P2"));
+        NetworkConnection third = Join(Player("P2", true));
         Run(0.05f);
         Assert.True(third.isConnected);
         Assert.Equal(55, ErrorCodeSentTo(third));
@@ -86,7 +85,7 @@ public class DedicatedServerTests : GameTest
         // After the match the server is no longer Ready (not a PlayFab run: it stays so).
         RunPastMatchEnd();
         Assert.Equal(MatchStatus.Initializing, scene.matchStateController.status);
-        NetworkConnection late = Join(NewPlayer("P3"));
+        NetworkConnection late = Join(Player("P3", true));
         Run(0.3f);
         Assert.Equal(54, ErrorCodeSentTo(late));
         Assert.False(late.isConnected);
@@ -97,7 +96,7 @@ public class DedicatedServerTests : GameTest
     public void InternalPlayerIsLevelledToTheSessionsOpponentLevel()
     {
         MatchSceneController scene = LoadMatch(BuildMode.Server);
-        PlayerData player = NewPlayer("Tester");
+        PlayerData player = Player("Tester", true);
         StartMatchAgainstBot(scene, new GameNetworkManager.AddPlayerMessage {
             playerData = player, adventureBotType = BotType.CounterDDBot, isInternalPlayer = true, opponentLevel = 7
         });
@@ -116,7 +115,7 @@ public class DedicatedServerTests : GameTest
     public void ReconnectingClientGetsItsShipBackAndTheOpponentsData()
     {
         MatchSceneController scene = LoadMatch(BuildMode.Server);
-        PlayerData player = NewPlayer("P0");
+        PlayerData player = Player("P0", true);
         NetworkConnection[] conns = StartTwoPlayerMatch(scene, player);
         ShipController[] ships = scene.shipControllers;
 
@@ -202,10 +201,8 @@ public class DedicatedServerTests : GameTest
     public void ResetStopsAtInitializingOffADedicatedPlayFabServer(BuildMode mode, bool isPlayFabRun)
     {
         PlayFabServerSettings.Instance = new PlayFabServerSettings(isPlayFabRun ? new[] { "-title_id", "T1" } : new string[0]);
-        GameConstants.BUILD_MODE = mode;
-        SceneManager.LoadScene("MatchScene");
-        MatchSceneController scene = MatchScene.Build();
-        Run(0.5f);
+        MatchSceneController scene = LoadMatch(mode);
+        Run(0.4f);
         ShipController ship = scene.shipControllers[0];
 
         scene.StartCoroutine(scene.InitiateResetServer());
@@ -275,7 +272,7 @@ public class DedicatedServerTests : GameTest
         Assert.DoesNotContain(scene.shipControllers, ship => oldShips.Contains(ship));
 
         // The next client takes ship 0 again and plays its match.
-        PlayerData next = NewPlayer("Next");
+        PlayerData next = Player("Next", true);
         StartMatchAgainstBot(scene, new GameNetworkManager.AddPlayerMessage { playerData = next, adventureBotType = BotType.CounterDDBot });
         Assert.Equal(next.uuid, scene.shipControllers[0].playerData.uuid);
     }
@@ -286,7 +283,7 @@ public class DedicatedServerTests : GameTest
     public void ResetServerStartsTheServerOnlyWhenNoRoleRuns(bool serverRunning)
     {
         MatchSceneController scene = LoadMatch(BuildMode.Server);
-        NetworkConnection conn = Join(NewPlayer("P0"));
+        NetworkConnection conn = Join(Player("P0", true));
         if (!serverRunning)
         {
             GameNetworkManager.instance.StopServer();
@@ -302,15 +299,6 @@ public class DedicatedServerTests : GameTest
 
     #region Helpers
 
-    // A player past training: no bot is sent against it.
-    static PlayerData NewPlayer(string name)
-    {
-        PlayerData player = PlayerDataUtil.CreateStartingPlayerData();
-        player.displayName = name;
-        player.trainingMatchesWon = BotDataUtil.TRAINING_BOTS.Length;
-        return player;
-    }
-
     // A remote client connects and asks for its player with its player data and match data.
     static NetworkConnection Join(PlayerData player, BotType adventureBot = BotType.None)
     {
@@ -319,7 +307,7 @@ public class DedicatedServerTests : GameTest
 
     static NetworkConnection[] StartTwoPlayerMatch(MatchSceneController scene, PlayerData first = null)
     {
-        NetworkConnection[] conns = { Join(first ?? NewPlayer("P0")), Join(NewPlayer("P1")) };
+        NetworkConnection[] conns = { Join(first ?? Player("P0", true)), Join(Player("P1", true)) };
         Run(0.5f);
         MatchScene.SendClientReady(conns[0], scene.shipControllers);
         MatchScene.SendClientReady(conns[1], scene.shipControllers);
@@ -330,7 +318,7 @@ public class DedicatedServerTests : GameTest
     static NetworkConnection StartMatchAgainstBot(MatchSceneController scene, GameNetworkManager.AddPlayerMessage request = null)
     {
         NetworkConnection conn = NetworkServer.ConnectRemoteClient(request ?? new GameNetworkManager.AddPlayerMessage {
-            playerData = NewPlayer("P0"), adventureBotType = BotType.CounterDDBot
+            playerData = Player("P0", true), adventureBotType = BotType.CounterDDBot
         });
         Run(0.5f);
         MatchScene.SendClientReady(conn, scene.shipControllers);

@@ -51,11 +51,6 @@ public class DialogTests : GameTest
         return UnityEngine.Object.FindObjectOfType<AlertMenuController>();
     }
 
-    static string Text(AlertMenuController alert, string label)
-    {
-        return alert.GetComponentsInChildren<TextMeshProUGUI>(true).First(l => l.name == label).text;
-    }
-
     static string ButtonText(AlertMenuController alert, int index)
     {
         return alert.GetComponentsInChildren<Button>(true)[index].GetComponentInChildren<TextMeshProUGUI>(true).text;
@@ -75,8 +70,8 @@ public class DialogTests : GameTest
         Assert.True(InfoPanelController.instance.ShowInfo("Saved", "Your deck is saved", AlertType.Info, 2f, () => calls++));
 
         AlertMenuController alert = Shown();
-        Assert.Equal("Saved", Text(alert, "Title"));
-        Assert.Equal("Your deck is saved", Text(alert, "Message"));
+        Assert.Equal("Saved", Label(alert, "Title").text);
+        Assert.Equal("Your deck is saved", Label(alert, "Message").text);
         Assert.False(ButtonShown(alert, 0));
         Assert.False(ButtonShown(alert, 1));
         Run(2.3f);
@@ -136,7 +131,7 @@ public class DialogTests : GameTest
 
         Assert.Equal(0, clicks);
         Assert.True(alert.gameObject.activeSelf);
-        Assert.Equal("Three", Text(alert, "Title"));
+        Assert.Equal("Three", Label(alert, "Title").text);
         Assert.Equal("OK", ButtonText(alert, 0));
         Assert.Equal("Button", ButtonText(alert, 1));
     }
@@ -184,13 +179,13 @@ public class DialogTests : GameTest
         PlaySevenMatchesInThisVersion();
 
         AlertMenuController ask = Shown();
-        Assert.Equal("HOW ARE WE DOING?", Text(ask, "Title"));
+        Assert.Equal("HOW ARE WE DOING?", Label(ask, "Title").text);
         Assert.Equal("YOU ROCK!", ButtonText(ask, 0));
         Assert.Equal("Needs Work", ButtonText(ask, 1));
         Assert.Equal(Application.version, PlayerPrefs.GetString("ratingDisplayVersion", ""));
         AlertMenuController rate = Answer(ask, 0);
         Assert.True(ask == null);
-        Assert.Equal("YOU ROCK TOO!!!", Text(rate, "Title"));
+        Assert.Equal("YOU ROCK TOO!!!", Label(rate, "Title").text);
         Assert.Equal("RATE US!", ButtonText(rate, 0));
         Assert.Null(Answer(rate, 0));
         Assert.Equal("https://play.google.com/store/apps/details?id=com.studio.example", Application.openedURL);
@@ -208,7 +203,7 @@ public class DialogTests : GameTest
         FeedbackController.instance.StartShowingFeedbackFlowIfApplicable();
 
         AlertMenuController email = Answer(Shown(), 1);
-        Assert.Equal("WHAT CAN WE DO BETTER?", Text(email, "Title"));
+        Assert.Equal("WHAT CAN WE DO BETTER?", Label(email, "Title").text);
         Assert.Equal("Email Feedback", ButtonText(email, 0));
         Assert.Null(Answer(email, 0));
         string url = Application.openedURL;

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -56,6 +58,32 @@ public abstract class GameTest : IDisposable
         MatchSceneController scene = MatchScene.Build();
         Run(0.1f);
         return scene;
+    }
+
+    /// <summary>A new player of that name; past its training matches (no training bot against it) when asked.</summary>
+    protected static PlayerData Player(string name, bool pastTraining = false)
+    {
+        PlayerData player = PlayerDataUtil.CreateStartingPlayerData();
+        player.displayName = name;
+        if (pastTraining)
+        {
+            player.trainingMatchesWon = BotDataUtil.TRAINING_BOTS.Length;
+        }
+        return player;
+    }
+
+    /// <summary>A logged-in meta-game client holding the player; it outlives the scene load.</summary>
+    protected static MetaGameClient LogIn(PlayerData player)
+    {
+        MetaGameClient client = new GameObject("MetaGameClient").AddComponent<MetaGameClient>();
+        client.playerData = player;
+        return client;
+    }
+
+    /// <summary>The label of that name under root, inactive ones included.</summary>
+    protected static TextMeshProUGUI Label(Component root, string name)
+    {
+        return root.GetComponentsInChildren<TextMeshProUGUI>(true).Single(label => label.name == name);
     }
 
     /// <summary>A scene object: its serialized fields set before Awake, as after a scene load.</summary>

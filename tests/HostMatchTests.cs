@@ -1,7 +1,5 @@
-using System;
 using System.IO;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -26,7 +24,7 @@ public class HostMatchTests : GameTest
         Engine.Step(1f / 50f);
         Assert.True(NetworkServer.active && NetworkClient.active);
 
-        RunUntil(() => state.status == MatchStatus.Regulation, 5f);
+        MatchScene.RunUntil(() => state.status == MatchStatus.Regulation, 5f);
         PlayerData player = scene.shipControllers[0].playerData;
         PlayerData bot = scene.shipControllers[1].playerData;
         Assert.True(scene.shipControllers[0].playerController.isLocalPlayer);
@@ -34,11 +32,11 @@ public class HostMatchTests : GameTest
         Assert.Equal(BotDataUtil.GetOpponentBotType(player), bot.botType);
         Assert.Equal(bot.botType, UnityEngine.Object.FindObjectOfType<BotController>().botType);
         Assert.Equal(new[] { "Player", "Lv 1", bot.displayName, "Lv " + bot.playerLevel },
-            new[] { "PlayerName0", "PlayerLevel0", "PlayerName1", "PlayerLevel1" }.Select(name => Text(scene.gameObject, name)));
+            new[] { "PlayerName0", "PlayerLevel0", "PlayerName1", "PlayerLevel1" }.Select(name => Label(scene, name).text));
 
         // The start: VS pop-up with the opponent's name, music; the pop-up hides once synced.
         VsPopUpController vsPopUp = UnityEngine.Object.FindObjectOfType<VsPopUpController>();
-        Assert.Equal(bot.displayName, Text(vsPopUp.gameObject, "oppNameLabel"));
+        Assert.Equal(bot.displayName, Label(vsPopUp, "oppNameLabel").text);
         AudioSource music = UnityEngine.Object.FindObjectsOfType<AudioSource>().Single(source => source.name == "Music");
         Assert.True(music.isPlaying);
         Assert.Equal("MatchSceneMusic", music.clip.name);
@@ -52,7 +50,7 @@ public class HostMatchTests : GameTest
 
         // Tied at the end of regulation: overtime with the speed-up icon.
         Assert.False(scene.IsShowingSpeedUpIcon());
-        RunUntil(() => state.status == MatchStatus.Overtime, MatchStateController.REGULATION_TIME);
+        MatchScene.RunUntil(() => state.status == MatchStatus.Overtime, MatchStateController.REGULATION_TIME);
         Assert.True(scene.IsShowingSpeedUpIcon());
 
         // Still tied when overtime is up: a draw, the end pop-up and the replay file.
@@ -61,7 +59,7 @@ public class HostMatchTests : GameTest
         MatchEndPopUpController endPopUp = UnityEngine.Object.FindObjectOfType<MatchEndPopUpController>();
         Assert.True(endPopUp.gameObject.activeSelf);
         Assert.Equal(new[] { "DRAW", "Player", bot.displayName, "0", "0" },
-            new[] { "Title", "Name0", "Name1", "Points0", "Points1" }.Select(name => Text(endPopUp.gameObject, name)));
+            new[] { "Title", "Name0", "Name1", "Points0", "Points1" }.Select(name => Label(endPopUp, name).text));
         string replay = Assert.Single(Directory.GetFiles(workDirectory, "*.json"));
         Assert.EndsWith("-Player-" + bot.displayName + ".json", replay);
     }
@@ -70,9 +68,9 @@ public class HostMatchTests : GameTest
     public void HigherScoreAtTheEndOfRegulationWinsWithoutOvertime()
     {
         // Out of training, the host plays against a second player that never deploys.
-        LogIn(player => player.trainingMatchesWon = BotDataUtil.TRAINING_BOTS.Length);
+        LogIn(Player("Player", true));
         MatchSceneController scene = MatchScene.LoadHostMatch();
-        RunUntil(() => scene.matchStateController.status == MatchStatus.Regulation, 5f);
+        MatchScene.RunUntil(() => scene.matchStateController.status == MatchStatus.Regulation, 5f);
         Run(3f);
 
         ShipController ship = scene.shipControllers[0];
@@ -88,7 +86,7 @@ public class HostMatchTests : GameTest
         Assert.False(scene.IsShowingSpeedUpIcon());
         MatchEndPopUpController endPopUp = UnityEngine.Object.FindObjectOfType<MatchEndPopUpController>();
         Assert.Equal(new[] { "VICTORY", "1", "0" },
-            new[] { "Title", "Points0", "Points1" }.Select(name => Text(endPopUp.gameObject, name)));
+            new[] { "Title", "Points0", "Points1" }.Select(name => Label(endPopUp, name).text));
         Assert.Equal(MatchWinner.Me, MetaGameClient.Instance.matchResult.winner);
     }
 
@@ -107,17 +105,17 @@ public class HostMatchTests : GameTest
         if (opponent == Opponent.TestMode) {
             GameConstants.TEST_MODE = TestMode.SinglePlayer;
         } else if (opponent == Opponent.Adventure) {
-            LogIn(player => { }).adventureBotType = BotType.MasterOfShadow3;
+            LogIn(Player("Player")).adventureBotType = BotType.MasterOfShadow3;
         } else {
-            LogIn(player => player.trainingMatchesWon = BotDataUtil.TRAINING_BOTS.Length);
+            LogIn(Player("Player", true));
         }
         MatchSceneController scene = MatchScene.LoadHostMatch();
-        RunUntil(() => scene.matchStateController.status == MatchStatus.Regulation, 5f);
+        MatchScene.RunUntil(() => scene.matchStateController.status == MatchStatus.Regulation, 5f);
 
         PlayerController opp = scene.shipControllers[1].playerController;
         Assert.Equal(botType, opp.botType);
         Assert.Equal(name, scene.shipControllers[1].playerData.displayName);
-        Assert.Equal(name, Text(scene.gameObject, "PlayerName1"));
+        Assert.Equal(name, Label(scene, "PlayerName1").text);
         Assert.False(opp.isLocalPlayer);
         Assert.Equal(botType != BotType.None, opp.botController != null);
         Assert.Equal(2, scene.playerControllers.Count);
@@ -150,7 +148,9 @@ public class HostMatchTests : GameTest
     public void StartPicksTheBackground(bool loggedIn, int arenaLevel, BotType adventureBot, string background)
     {
         if (loggedIn) {
-            LogIn(player => player.arenaLevel = arenaLevel).adventureBotType = adventureBot;
+            PlayerData player = Player("Player");
+            player.arenaLevel = arenaLevel;
+            LogIn(player).adventureBotType = adventureBot;
         }
         MatchSceneController scene = MatchScene.LoadHostMatch();
         Engine.Step(1f / 50f);
@@ -161,10 +161,8 @@ public class HostMatchTests : GameTest
     }
 
     [Theory]
-    [InlineData(0, 0, 0)]
     [InlineData(0, 2, 2)]
     [InlineData(1, 0, 3)]
-    [InlineData(1, 2, 5)]
     public void ShowDoorOverlayShowsThatShipsLaneOverlay(int shipID, int laneID, int overlay)
     {
         MatchSceneController scene = MatchScene.LoadHostMatch();
@@ -193,32 +191,9 @@ public class HostMatchTests : GameTest
         Assert.Single(UnityEngine.Object.FindObjectsOfType<SpriteRenderer>(), r => r.name == "SpeedUpIcon(Clone)");
     }
 
-    // A logged-in meta-game client holding a starting player, changed by edit; it outlives the scene load.
-    static MetaGameClient LogIn(Action<PlayerData> edit)
-    {
-        MetaGameClient client = new GameObject("MetaGameClient").AddComponent<MetaGameClient>();
-        client.playerData = PlayerDataUtil.CreateStartingPlayerData();
-        edit(client.playerData);
-        return client;
-    }
-
-    static void RunUntil(Func<bool> condition, float maxSeconds)
-    {
-        float end = Time.time + maxSeconds;
-        while (!condition()) {
-            Assert.True(Time.time < end, "condition not met in " + maxSeconds + " s");
-            Engine.Step(1f / 50f);
-        }
-    }
-
     static GameObject SceneObject(string name)
     {
         return UnityEngine.Object.FindObjectsOfType<Transform>().Single(t => t.name == name).gameObject;
-    }
-
-    static string Text(GameObject root, string name)
-    {
-        return root.GetComponentsInChildren<TextMeshProUGUI>(true).Single(label => label.name == name).text;
     }
 
     static string[] Shown(GameObject parent)

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -24,24 +23,14 @@ public class PlayerActionTests : GameTest
     void StartMatch(BotType adventureBot = BotType.None)
     {
         if (adventureBot != BotType.None) {
-            MetaGameClient client = new GameObject("MetaGameClient").AddComponent<MetaGameClient>();
-            client.playerData = PlayerDataUtil.CreateStartingPlayerData();
-            client.adventureBotType = adventureBot;
+            LogIn(Player("Player")).adventureBotType = adventureBot;
         }
         scene = MatchScene.LoadHostMatch();
-        StepUntil(() => scene.matchStateController.IsMatchRunning(), 10f);
+        MatchScene.RunUntil(() => scene.matchStateController.IsMatchRunning(), 10f);
         state = scene.matchStateController;
         player = scene.playerControllers.Single(p => p.isLocalPlayer);
         bot = scene.playerControllers.Single(p => p.botType != BotType.None);
         Run(0.1f);
-    }
-
-    static void StepUntil(Func<bool> done, float maxSeconds)
-    {
-        for (float t = 0; !done(); t += FRAME) {
-            Assert.True(t < maxSeconds, "timed out");
-            Engine.Step(FRAME);
-        }
     }
 
     // What ReplayManager has recorded of the running match.
@@ -74,7 +63,7 @@ public class PlayerActionTests : GameTest
     float StepUntilProcessed(ShipController ship, int cardID)
     {
         float energyBefore = ship.energyVal;
-        StepUntil(() => {
+        MatchScene.RunUntil(() => {
             if (Recorded().cardStateMsgs.Any(m => m.shipID == ship.shipID && m.cardID == cardID
                 && (m.type == CardStateMsg.MsgType.DeployCard || m.type == CardStateMsg.MsgType.CancelCardDeploy))) {
                 return true;

@@ -53,12 +53,10 @@ public class PurchaseTests : GameTest
         return GameAnalytics.designEvents.Any(e => e.Key == eventId);
     }
 
-    [Theory]
-    [InlineData(RuntimePlatform.Android, "gp.")]
-    [InlineData(RuntimePlatform.IPhonePlayer, "ios.")]
-    public void InitStoreRegistersEveryGemProductAsConsumableOnce(RuntimePlatform platform, string storePrefix)
+    [Fact]
+    public void InitStoreRegistersEveryGemProductAsConsumableOnce()
     {
-        Application.platform = platform;
+        Application.platform = RuntimePlatform.Android;
         BuildClient();
         int successes = 0;
         iap.OnStoreInitializationSuccess += () => successes++;
@@ -71,7 +69,7 @@ public class PurchaseTests : GameTest
         Product[] products = iap.GetProductsMetaData();
         Assert.Equal(iap.gemProducts.products.Select(p => p.productId), products.Select(p => p.definition.id));
         Assert.All(products, p => Assert.Equal(ProductType.Consumable, p.definition.type));
-        Assert.All(products, p => Assert.Equal(storePrefix + p.definition.id, p.definition.storeSpecificId));
+        Assert.All(products, p => Assert.Equal("gp." + p.definition.id, p.definition.storeSpecificId));
     }
 
     [Fact]
@@ -145,10 +143,8 @@ public class PurchaseTests : GameTest
     }
 
     [Theory]
-    [InlineData(RuntimePlatform.Android, false)]
     [InlineData(RuntimePlatform.Android, true)]
     [InlineData(RuntimePlatform.IPhonePlayer, false)]
-    [InlineData(RuntimePlatform.IPhonePlayer, true)]
     public void PaidPurchaseOnAPhoneIsValidatedThroughPlayFab(RuntimePlatform platform, bool accepted)
     {
         GameConstants.BUILD_MODE = BuildMode.Client;

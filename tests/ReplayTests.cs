@@ -184,7 +184,7 @@ public class ReplayTests : GameTest
         Console.SetOut(log);
         try
         {
-            MatchScene.LoadReplay();
+            Assert.Equal(1, Program.Main(new[] { "replay" }));
             Run(5f);
         }
         finally
@@ -204,9 +204,6 @@ public class ReplayTests : GameTest
     [Fact]
     public void TheStartPlaysBackTheReplayThatAPlainRunSaved()
     {
-        Assert.Equal(1, Program.Main(new[] { "replay" }));
-        Engine.Reset();
-
         Assert.Equal(0, Program.Main(new string[0]));
         MatchReplayData replay = ReplayDataManager.LoadData(SingleReplayFile(workDirectory));
         Engine.Reset();

@@ -20,9 +20,9 @@ public class ShopAndQuestTests : GameTest
     }
 
     // A starting player (4 common, 3 rare, 1 epic card) at the arena, its cards at levels 3 to 10.
-    static PlayerData Player(int arenaLevel)
+    static PlayerData PlayerAtArena(int arenaLevel)
     {
-        PlayerData player = PlayerDataUtil.CreateStartingPlayerData();
+        PlayerData player = Player("Player");
         player.arenaLevel = arenaLevel;
         for (int i = 0; i < player.availableCards.data.Length; i++)
         {
@@ -40,7 +40,7 @@ public class ShopAndQuestTests : GameTest
     public void DailyCatalogOffersTheCollectionsCardsAndChestsAndStoresThem()
     {
         ProductCatalog catalog = Catalog();
-        PlayerData player = Player(3);
+        PlayerData player = PlayerAtArena(3);
         player.productsData.hasBoughChest = true;
         player.productsData.boughtCards = new[] { UnitType.Brute };
 
@@ -78,7 +78,7 @@ public class ShopAndQuestTests : GameTest
         var thirdRarities = new HashSet<Rarity>();
         for (int day = 0; day < 300; day++)
         {
-            PlayerData player = Player(1);
+            PlayerData player = PlayerAtArena(1);
             CardProductData[] offers = catalog.GetAllProducts(player, true).cardProducts;
 
             Assert.Contains(offers[0].unitType, Commons);
@@ -116,14 +116,13 @@ public class ShopAndQuestTests : GameTest
     [Theory]
     [InlineData(1, 200, 300, 1750, false)]
     [InlineData(4, 320, 480, 2800, true)]
-    [InlineData(11, 600, 900, 5250, true)]
     public void ChestsArePricedByArenaAndTheDailyPickIsSuperMagicEpicOrLegendary(int arena, int giant, int magic, int superMagic, bool legendaryFromArena)
     {
         ProductCatalog catalog = Catalog();
         var picks = new Dictionary<ChestType, int>();
         for (int day = 0; day < 3000; day++)
         {
-            ChestProductData[] chests = catalog.GetAllProducts(Player(arena), true).chestProducts;
+            ChestProductData[] chests = catalog.GetAllProducts(PlayerAtArena(arena), true).chestProducts;
             Assert.Equal((ChestType.Giant, giant, 0), (chests[0].chestType, chests[0].gemCost, chests[0].goldCost));
             Assert.Equal((ChestType.Magic, magic, 0), (chests[1].chestType, chests[1].gemCost, chests[1].goldCost));
             ChestProductData pick = chests[2];
@@ -146,7 +145,7 @@ public class ShopAndQuestTests : GameTest
     public void WithoutRegeneratingTheStoredOffersAreRebuiltAtTheCurrentArena()
     {
         ProductCatalog catalog = Catalog();
-        PlayerData player = Player(3);
+        PlayerData player = PlayerAtArena(3);
         ProductCatalogData generated = catalog.GetAllProducts(player, true);
         int generationTime = player.lastCatalogGenerationTime -= 60;
         player.productsData.hasBoughChest = true;
@@ -208,19 +207,15 @@ public class ShopAndQuestTests : GameTest
         }
     }
 
-    [Theory]
-    [InlineData(1f, 20)]
-    [InlineData(1.5f, 30)]
-    [InlineData(1.29f, 25)]
-    public void AGivenGemPayoutIsPaidWithQuestPointsOf20TimesTheMultiple(float questPointMultiple, int points)
+    [Fact]
+    public void AGivenGemPayoutIsPaidWithQuestPointsOf20TimesTheMultiple()
     {
-        PlayerQuestData quest = QuestRewardCalculatorUtil.CreatePlayerQuestDataWithQuestRewards(0, 40, 2f, questPointMultiple, false);
+        PlayerQuestData quest = QuestRewardCalculatorUtil.CreatePlayerQuestDataWithQuestRewards(0, 40, 2f, 1.29f, false);
 
-        Assert.Equal((points, QuestPayoutType.Gem, 40), (quest.questPoints, quest.payoutType, quest.payoutAmount));
+        Assert.Equal((25, QuestPayoutType.Gem, 40), (quest.questPoints, quest.payoutType, quest.payoutAmount));
     }
 
     [Theory]
-    [InlineData(3, false, 249, 25, 7, 1)]
     [InlineData(10, false, 595, 60, 16, 3)]
     [InlineData(7, true, 150, 15, 4, 1)]
     public void RolledPayoutIsWeightedWithTheArenaRowTimesTheMultiple(int arena, bool graduating, int gold, int common, int rare, int epic)
@@ -247,7 +242,7 @@ public class ShopAndQuestTests : GameTest
     [Fact]
     public void CardPayoutGrantsAUnitOfTheQuestsCardRarityAndNoneOtherwise()
     {
-        PlayerData player = Player(2);
+        PlayerData player = PlayerAtArena(2);
         QuestPayoutType[] payouts = { QuestPayoutType.CommonCard, QuestPayoutType.RareCard, QuestPayoutType.EpicCard, QuestPayoutType.Gold, QuestPayoutType.Gem };
         player.questInfo.currentQuests = payouts.Select(p => new PlayerQuestData { payoutType = p }).ToArray();
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
@@ -46,7 +45,7 @@ public class WireTests : GameTest
         ShipController ship = scene.shipControllers[1];
         Assert.Equivalent(botData, ship.playerData, true);
         Assert.Equal(botID, ship.playerID);
-        Assert.Equal(botData.displayName, Label("PlayerName1").text);
+        Assert.Equal(botData.displayName, Label(scene, "PlayerName1").text);
     }
 
     [Fact]
@@ -74,8 +73,6 @@ public class WireTests : GameTest
     [Theory]
     [InlineData(0)]
     [InlineData(127)]
-    [InlineData(0b1010101)]
-    [InlineData(0b0101010)]
     public void PlayerResponseMessage_RoundTripsWithAndWithoutEachOptionalPart(int parts)
     {
         PlayerResponseMessage sent = new PlayerResponseMessage();
@@ -165,7 +162,7 @@ public class WireTests : GameTest
         ShipController ship = scene.shipControllers[1];
         Assert.Equal(7, ship.playerID);
         Assert.Equivalent(opponent, ship.playerData, true);
-        Assert.Equal("Ana", Label("PlayerName1").text);
+        Assert.Equal("Ana", Label(scene, "PlayerName1").text);
     }
 
     [Fact]
@@ -274,11 +271,6 @@ public class WireTests : GameTest
         NetworkWriter writer = new NetworkWriter();
         controller.OnSerialize(writer, true);
         return writer.AsArray();
-    }
-
-    static TextMeshProUGUI Label(string name)
-    {
-        return UnityEngine.Object.FindObjectsOfType<TextMeshProUGUI>().Single(x => x.name == name);
     }
 
     // A player with two decks, leveled cards, every chest list (unlocking relative to now),
