@@ -120,6 +120,8 @@ public class AlertMenuController : MonoBehaviour {
         if (onButtonClicks[btnIdx] != null) {
             onButtonClicks[btnIdx]();
         }
-        Hide();
+        if (shouldHideOnBtnClick) {
+            Hide();
+        }
     }
 }

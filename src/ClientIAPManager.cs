@@ -137,6 +137,7 @@ public class ClientIAPManager : MonoBehaviour, IStoreListener
         else
         {
             NorsavoLogger.LogError("None supported IAP platform");
+            HidePurchasingStatus();
             return PurchaseProcessingResult.Complete;
         }
 

@@ -266,14 +266,17 @@ public class MatchSceneController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Clears the static instance and destroys everything this controller created. Assumes Awake
-    /// ran fully; an instance destroyed as a duplicate still reaches here with its arrays unset.
+    /// Clears the static instance and destroys everything this controller created. An instance
+    /// destroyed as a duplicate in Awake leaves the live one alone.
     /// </summary>
     private void OnDestroy() {
         NorsavoLogger.Log("MatchSceneController.OnDestroy()");
+        if (instance != this) {
+            return;
+        }
         instance = null;
 
-        if (GameConstants.BUILD_MODE == BuildMode.Host) {
+        if (GameConstants.BUILD_MODE == BuildMode.Client) {
             Screen.sleepTimeout = SleepTimeout.SystemSetting;
         }
 
@@ -646,7 +649,7 @@ public class MatchSceneController : MonoBehaviour {
 
         if (matchStateController != null &&
             matchStateController.isClient && matchStateController && matchStateController.IsMatchRunning() && !playerController.isLocalPlayer &&
-            playerController.botType != BotType.None &&
+            playerController.botType == BotType.None &&
             playerController.uuid != shipControllers[0].playerData.uuid) {
             // show label to alert of disconnect
             uiController.UpdateMessage("Opponent has disconnected");

@@ -108,7 +108,9 @@ public class PlayerController : NetworkBehaviour {
     public override void OnStartServer()
     {
         base.OnStartServer();
-        NetworkServer.RegisterHandler((short) NetworkMessageType.SetBotDisplayName, SetBotDisplayNameMsgHandler);
+        if (playerData.botType != BotType.None) {
+            NetworkServer.RegisterHandler((short) NetworkMessageType.SetBotDisplayName, SetBotDisplayNameMsgHandler);
+        }
     }
 
     private void SetBotDisplayNameMsgHandler(NetworkMessage x)
@@ -262,7 +264,7 @@ public class PlayerController : NetworkBehaviour {
     void OnDestroy()
     {
         NorsavoLogger.Log("PlayerController.OnDestroy() id? " + id + " isServer? " + isServer + " isClient? " + isClient + " isLocalPlayer? " + isLocalPlayer);
-        if (isServer) {
+        if (isServer && playerData.botType != BotType.None) {
             NetworkServer.UnregisterHandler((short)NetworkMessageType.SetBotDisplayName);
         }
         if (shipController != null) {
@@ -394,6 +396,8 @@ public class PlayerController : NetworkBehaviour {
     [Command]
     public void CmdDeployCard(DeployData deployData)
     {
+        // Only the server's own deploys may skip the energy cost, never a client's.
+        deployData.ignoreEnergyCost = false;
         SvrDeployCard(deployData);
     }
 

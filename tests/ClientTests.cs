@@ -193,10 +193,9 @@ public class ClientTests : GameTest
     [InlineData(true, true, true)]
     [InlineData(true, false, false)]
     [InlineData(false, true, false)]
-    public void Leaving_RemoteBotsControllerGoes_DroppedAndOpponentDisconnectedShownWhileMatchRuns(bool remoteLeaves, bool matchRunning, bool shown)
+    public void Leaving_RemoteOpponentsControllerGoes_DroppedAndOpponentDisconnectedShownWhileMatchRuns(bool remoteLeaves, bool matchRunning, bool shown)
     {
         MatchSceneController scene = LoadMatch(BuildMode.Client);
-        bob.botType = BotType.CounterDDBot;
         PlayerController local = Spawn(alice, 0, true);
         PlayerController opponent = Spawn(bob, 1, false);
         Run(0.3f);

@@ -134,6 +134,13 @@ public class DialogTests : GameTest
         Assert.Equal("Three", Label(alert, "Title").text);
         Assert.Equal("OK", ButtonText(alert, 0));
         Assert.Equal("Button", ButtonText(alert, 1));
+
+        // An alert set not to close on a click runs the button's action and stays.
+        alert.Initialize("Stay", "open", new[] { "A", "B" }, new Action[] { () => clicks++, null }, false);
+        alert.OnButtonClick(0);
+        Run(0.5f);
+        Assert.Equal(1, clicks);
+        Assert.True(alert.gameObject.activeSelf);
     }
 
     // The rating prompt's world: the meta-game client's player who won the last match, analytics and

@@ -122,6 +122,18 @@ public class HostMatchTests : GameTest
     }
 
     [Fact]
+    public void ASecondMatchSceneControllerDestroysItselfAndLeavesTheLiveOne()
+    {
+        MatchSceneController scene = MatchScene.LoadHostMatch();
+        Run(0.5f);
+
+        new GameObject("Duplicate").AddComponent<MatchSceneController>();
+
+        Assert.Same(scene, MatchSceneController.instance);
+        Assert.Equal(2, scene.shipControllers.Length);
+    }
+
+    [Fact]
     public void GodModeDisablesInputAndStartsNoNetwork()
     {
         GameConstants.BUILD_MODE = BuildMode.GOD_MODE;

@@ -121,8 +121,11 @@ public class PlayerActionTests : GameTest
         Assert.Equal(energyBefore, CardMsgs(CardStateMsg.MsgType.CancelCardDeploy, ship.shipID).Single().energyVal);
         Assert.Equal(hand, ship.cardSortOrder);
 
-        // 5 energy at the start: a second card of cost 3 right after the first is too much.
-        player.ClientDeployCard(Deploy(player, 0, 0));
+        // 5 energy at the start: a second card of cost 3 right after the first is too much, even
+        // when the client asked the server to skip the first one's cost.
+        DeployData free = Deploy(player, 0, 0);
+        free.ignoreEnergyCost = true;
+        player.ClientDeployCard(free);
         StepUntilProcessed(ship, 0);
         hand = ship.cardSortOrder.ToArray();
         player.ClientDeployCard(Deploy(player, 2, 0));
