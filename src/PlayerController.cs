@@ -76,7 +76,7 @@ public class PlayerController : NetworkBehaviour {
 
     public int id {
         get {
-            return (idList.Count == 0) ? -1 : (int) idList[0];
+            return (idList.Count == 0) ? -1 : idList[0];
         }
         set {
             idList.Clear();
@@ -113,9 +113,9 @@ public class PlayerController : NetworkBehaviour {
         }
     }
 
-    private void SetBotDisplayNameMsgHandler(NetworkMessage x)
+    private void SetBotDisplayNameMsgHandler(NetworkMessage netMsg)
     {
-        var msg = x.ReadMessage<NetworkSystem.StringMessage>();
+        var msg = netMsg.ReadMessage<NetworkSystem.StringMessage>();
         SetBotDisplayNameServer(msg.value);
     }
 
@@ -477,42 +477,42 @@ public class PlayerController : NetworkBehaviour {
         if (GameConstants.HAND_TYPE == HandType.Cooldown) {
             newDiscardedCardID = 0;
         } else {
-            var idList = new List<int>();
+            var sortOrder = new List<int>();
             for (var i = 0; i < shipController.cardSortOrder.Count; ++i)
             {
-                idList.Add(shipController.cardSortOrder[i]);
+                sortOrder.Add(shipController.cardSortOrder[i]);
             }
             // Since we're using sort order for playing sound effects, we order them in reverse so it sounds normal.
             if (!shouldShiftCardsForwardWhenSorting)
             {
-                for (var i = 0; i < (idList.Count - 1); ++i)
+                for (var i = 0; i < (sortOrder.Count - 1); ++i)
                 {
-                    if (idList[i] == deployData.cardID)
+                    if (sortOrder[i] == deployData.cardID)
                     {
-                        idList[i] = idList[GameConstants.CARDS_PER_HAND + GameConstants.NEXT_CARDS_SHOWN - 1];
+                        sortOrder[i] = sortOrder[GameConstants.CARDS_PER_HAND + GameConstants.NEXT_CARDS_SHOWN - 1];
                     }
                     else if (i >= (GameConstants.CARDS_PER_HAND + GameConstants.NEXT_CARDS_SHOWN - 1))
                     {
-                        idList[i] = idList[i + 1];
+                        sortOrder[i] = sortOrder[i + 1];
                     }
                 }
-                idList[idList.Count - 1] = deployData.cardID;
+                sortOrder[sortOrder.Count - 1] = deployData.cardID;
             }
             else
             {
                 // Cascade cards to preview area - more consistent with "tap to redeploy" behaviour
                 var moveNextCards = false;
-                for (var i = 0; i < (idList.Count - 1); ++i)
+                for (var i = 0; i < (sortOrder.Count - 1); ++i)
                 {
-                    if (idList[i] == deployData.cardID) { moveNextCards = true; }
+                    if (sortOrder[i] == deployData.cardID) { moveNextCards = true; }
                     if (moveNextCards)
                     {
-                        idList[i] = idList[i + 1];
+                        sortOrder[i] = sortOrder[i + 1];
                     }
                 }
-                idList[idList.Count - 1] = deployData.cardID;
+                sortOrder[sortOrder.Count - 1] = deployData.cardID;
             }
-            newCardSortOrder = idList.ToArray();
+            newCardSortOrder = sortOrder.ToArray();
             newDiscardedCardID = 0;
         }
 
@@ -950,39 +950,39 @@ public class PlayerController : NetworkBehaviour {
             SyncListInt.WriteInstance(writer, idList);
             return true;
         }
-        bool flag = false;
+        bool wroteDirtyBits = false;
         if ((base.syncVarDirtyBits & 1u) != 0u) {
-            if (!flag) {
+            if (!wroteDirtyBits) {
                 writer.WritePackedUInt32 (base.syncVarDirtyBits);
-                flag = true;
+                wroteDirtyBits = true;
             }
             writer.Write (this.isReconnect);
         }
         if ((base.syncVarDirtyBits & 2u) != 0u) {
-            if (!flag) {
+            if (!wroteDirtyBits) {
                 writer.WritePackedUInt32 (base.syncVarDirtyBits);
-                flag = true;
+                wroteDirtyBits = true;
             }
             writer.Write (this.isValid);
         }
         if ((base.syncVarDirtyBits & 4u) != 0u) {
-            if (!flag) {
+            if (!wroteDirtyBits) {
                 writer.WritePackedUInt32 (base.syncVarDirtyBits);
-                flag = true;
+                wroteDirtyBits = true;
             }
             SyncListInt.WriteInstance(writer, playerDataByteArray);
         }
         if ((base.syncVarDirtyBits & 8u) != 0u) {
-            if (!flag) {
+            if (!wroteDirtyBits) {
                 writer.WritePackedUInt32 (base.syncVarDirtyBits);
-                flag = true;
+                wroteDirtyBits = true;
             }
             SyncListInt.WriteInstance(writer, idList);
         }
-        if (!flag) {
+        if (!wroteDirtyBits) {
             writer.WritePackedUInt32 (base.syncVarDirtyBits);
         }
-        return flag;
+        return wroteDirtyBits;
     }
 
     public override void OnDeserialize (NetworkReader reader, bool initialState)
@@ -994,17 +994,17 @@ public class PlayerController : NetworkBehaviour {
             SyncListInt.ReadReference(reader, idList);
             return;
         }
-        int num = (int)reader.ReadPackedUInt32 ();
-        if ((num & 1) != 0) {
+        int dirtyBits = (int)reader.ReadPackedUInt32 ();
+        if ((dirtyBits & 1) != 0) {
             this.isReconnect = reader.ReadBoolean ();
         }
-        if ((num & 2) != 0) {
+        if ((dirtyBits & 2) != 0) {
             this.isValid = reader.ReadBoolean ();
         }
-        if ((num & 4) != 0) {
+        if ((dirtyBits & 4) != 0) {
             SyncListInt.ReadReference(reader, playerDataByteArray);
         }
-        if ((num & 8) != 0) {
+        if ((dirtyBits & 8) != 0) {
             SyncListInt.ReadReference(reader, idList);
         }
     }
