@@ -295,9 +295,9 @@ public class MatchSceneController : MonoBehaviour {
         playerControllers.Clear();
         playerControllers = null;
 
-        for (int laneController = laneControllers.Length - 1; laneController >= 0; laneController--) {
-            if (laneControllers[laneController] != null && laneControllers[laneController].gameObject != null) {
-                Destroy(laneControllers[laneController].gameObject);
+        for (int lane = laneControllers.Length - 1; lane >= 0; lane--) {
+            if (laneControllers[lane] != null && laneControllers[lane].gameObject != null) {
+                Destroy(laneControllers[lane].gameObject);
             }
         }
         laneControllers = null;

@@ -90,10 +90,9 @@ public static class ReplayDataManager
         return Directory.GetFiles(folder).Where(x => x.Contains(".json")).ToArray();
     }
 
-    public static MatchReplayData LoadData(string matchId)
+    public static MatchReplayData LoadData(string path)
     {
-        // The argument is read as a file path, not looked up by ID.
-        string dataAsJson = File.ReadAllText(matchId);
+        string dataAsJson = File.ReadAllText(path);
         return JsonUtility.FromJson<MatchReplayData>(dataAsJson);
     }
 

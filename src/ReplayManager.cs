@@ -149,10 +149,10 @@ public class ReplayManager : MonoBehaviour {
 
         string matchID;
         if (ReplayDataManager.SAVE_TO_JSON) {
-            DateTime utc = DateTime.Now;
+            DateTime now = DateTime.Now;
             // The JSON id is local time in sortable "s" format followed by both display names. Two
             // matches in the same second between the same names get the same id.
-            matchID = utc.ToString ("s") + "-" + playerDatas [0].displayName + "-" + playerDatas [1].displayName;
+            matchID = now.ToString ("s") + "-" + playerDatas [0].displayName + "-" + playerDatas [1].displayName;
         }
         else {
             // Here the id is both player uuids plus a new GUID, so repeated pairings still get
