@@ -51,7 +51,7 @@ public class GooglePurchase
     {
         var googlePurchase = JsonUtility.FromJson<GooglePurchase>(json);
 
-        googlePurchase.PayloadData = global::PayloadData.FromJson(googlePurchase.Payload);
+        googlePurchase.PayloadData = PayloadData.FromJson(googlePurchase.Payload);
 
         return googlePurchase;
     }

@@ -21,6 +21,5 @@ public class SessionState
 		this.productCatalog = null;
 		this.playerDirtyState = new PlayerDirtyState();
 		this.isActive = true;
-		return;
 	}
 }

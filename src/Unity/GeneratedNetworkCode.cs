@@ -1,8 +1,5 @@
-using System.Runtime.InteropServices;
-
 namespace Unity
 {
-	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 	public class GeneratedNetworkCode
 	{
 		/// <summary>
